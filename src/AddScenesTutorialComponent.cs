@@ -1,0 +1,57 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Loads a scene additively and completes once a scene with that name reports loaded.
+/// </summary>
+public class AddScenesTutorialComponent : TutorialComponent
+{
+	#region SerializeFields
+
+	[SerializeField]
+	private string _sceneToAdd;
+
+	#endregion // SerializeFields
+
+	#region Public Methods
+
+	public override void SetupTutorialComponent()
+	{
+		// Subscribes before loading so the sceneLoaded callback cannot be missed.
+		SubscribeToSceneManagerEvents(true);
+		SceneManager.LoadScene(_sceneToAdd, LoadSceneMode.Additive);
+	}
+
+	public override void ReleaseTutorialComponent()
+	{
+		SubscribeToSceneManagerEvents(false);
+	}
+
+	#endregion // Public Methods
+
+	#region Private Methods
+
+	private void SubscribeToSceneManagerEvents(bool subscribe)
+	{
+		// Removing first means repeated calls never leave two handlers attached.
+		SceneManager.sceneLoaded -= OnSceneLoaded;
+		if(subscribe)
+		{
+			SceneManager.sceneLoaded += OnSceneLoaded;
+		}
+	}
+
+	#endregion // Private Methods
+
+	#region SceneManager Events
+
+	void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+	{
+		// Any other scene loading first sets completion false and unsubscribes, so this scene's
+		// load is then missed.
+		this.IsCompleted = _sceneToAdd == scene.name;
+		SubscribeToSceneManagerEvents(false);
+	}
+
+	#endregion // SceneManager Events
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it carries no behaviour here.
+/// </summary>
+public class SecretSoccerGameModeController : MonoBehaviour {
+}

@@ -1,0 +1,73 @@
+using System.Collections;
+using UnityEngine;
+
+/* ############################################################ */
+public class TutorialElement : MonoBehaviour
+{
+    [SerializeField]
+    protected string _startEvent;
+    [SerializeField]
+    protected string _completeEvent;
+
+    ////////////////////////////////////////////////////////////////////////////////////////////////
+    /// BEHAVIORS
+    ////////////////////////////////////////////////////////////////////////////////////////////////
+    protected virtual IEnumerator Start()
+    {
+        // Subscription waits one second after Start, so events raised earlier are missed.
+        yield return new WaitForSeconds(1f);
+        SubscribeToTutorialEvents(true);
+    }
+
+    protected virtual void OnDestroy()
+    {
+        SubscribeToTutorialEvents(false);
+    }
+
+    ////////////////////////////////////////////////////////////////////////////////////////////////
+    /// AUX
+    ////////////////////////////////////////////////////////////////////////////////////////////////
+    private void SubscribeToTutorialEvents(bool subscribe)
+    {
+    }
+
+    /// <summary>
+    /// Filters incoming events by name and forwards only the configured start event to the
+    /// override.
+    /// </summary>
+    private void OnTutorialEventStart(string eventName)
+    {
+        if(eventName == _startEvent)
+        {
+            OnTutorialEventStartAction();
+        }
+    }
+
+    private void OnTutorialEventCompleted(string eventName)
+    {
+        if (eventName == _completeEvent)
+        {
+            OnTutorialEventCompleteAction();
+        }
+    }
+
+    /// <summary>
+    /// Subclasses override either the parameterless or the named overload, depending on whether the
+    /// event name matters.
+    /// </summary>
+    public virtual void OnTutorialEventStartAction()
+    {
+    }
+
+    public virtual void OnTutorialEventStartAction(string eventName)
+    {
+    }
+
+    public virtual void OnTutorialEventCompleteAction()
+    {
+    }
+
+    public virtual void OnTutorialEventCompleteAction(string eventName)
+    {
+    }
+}
