@@ -72,7 +72,6 @@ public class Ball : MonoBehaviour
 
         this.explosionTimer -= Time.deltaTime;
 
-        this.explosionTimer -= Time.deltaTime;
         if (this.explosionTimer < 0f)
         {
             this._ballExplosion.SetActive(false);

@@ -51,6 +51,8 @@ public class ThemeDataScriptableObject : ScriptableObject
     {
         Effects1
     }
+    public enum ThemedButtons { Play, Back }
+    public enum ThemedColors { Primary, Secondary }
 
     [SerializeField]
     private string _id;

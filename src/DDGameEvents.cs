@@ -1,0 +1,10 @@
+/// <summary>
+/// Events of the game's life cycle; the hub keys them by member name.
+/// </summary>
+public enum DDGameEvents
+{
+    GameStarted,
+    GamePaused,
+    GameResumed,
+    GameOver
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Leaderboard events; the hub keys them by member name.
+/// </summary>
+public enum DDLeaderboardEvents
+{
+    LeaderboardLoaded,
+    ScoreSubmitted
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Menu transition events; the hub keys them by member name.
+/// </summary>
+public enum DDMenuTransitionEvents
+{
+    MenuOpened,
+    MenuClosed
+}

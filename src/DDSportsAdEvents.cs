@@ -1,0 +1,9 @@
+/// <summary>
+/// Rewarded ad events; the hub keys them by member name.
+/// </summary>
+public enum DDSportsAdEvents
+{
+    VideoAdStarted,
+    VideoAdFinished,
+    VideoAdSkipped
+}

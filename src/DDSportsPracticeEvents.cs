@@ -1,0 +1,8 @@
+/// <summary>
+/// Practice mode events; the hub keys them by member name.
+/// </summary>
+public enum DDSportsPracticeEvents
+{
+    PracticeStarted,
+    PracticeEnded
+}

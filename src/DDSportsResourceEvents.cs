@@ -1,0 +1,9 @@
+/// <summary>
+/// Player resource events; the hub keys them by member name.
+/// </summary>
+public enum DDSportsResourceEvents
+{
+    CoinsGained,
+    TicketsGained,
+    UpgradePointsGained
+}

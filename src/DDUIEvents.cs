@@ -1,0 +1,7 @@
+/// <summary>
+/// UI events; the hub keys them by member name.
+/// </summary>
+public enum DDUIEvents
+{
+    ThemeChanged
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// The player's save data, kept by GameManager.
+/// </summary>
+[System.Serializable]
+public class PlayerData
+{
+    public List<string> CompletedTutorials = new List<string>();
+    public SportsStatistics SportsStatistics = new SportsStatistics();
+}

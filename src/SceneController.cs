@@ -1,0 +1,17 @@
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Loads the game's scenes.
+/// </summary>
+public class SceneController : SingletonBase<SceneController>
+{
+    /// <summary>
+    /// Time.time when the last video ad ended.
+    /// </summary>
+    public float LastVideoTime;
+
+    public void LoadScene(string sceneName)
+    {
+        SceneManager.LoadScene(sceneName);
+    }
+}

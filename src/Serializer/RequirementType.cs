@@ -1,0 +1,12 @@
+namespace Serializer
+{
+    /// <summary>
+    /// What a mission requirement checks.
+    /// </summary>
+    public enum RequirementType
+    {
+        Car,
+        Level,
+        StarAmount
+    }
+}

@@ -1,0 +1,13 @@
+namespace Serializer
+{
+    /// <summary>
+    /// Tags a daily sports challenge is filed under.
+    /// </summary>
+    public enum SportsMissionTags
+    {
+        Goals,
+        Jumps,
+        PowerShots,
+        Wins
+    }
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// The kinds of special offer.
+/// </summary>
+public enum SpecialOffers
+{
+    None,
+    StarterPack,
+    WeekendDeal
+}

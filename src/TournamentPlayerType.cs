@@ -1,0 +1,8 @@
+/// <summary>
+/// Who plays a tournament slot.
+/// </summary>
+public enum TournamentPlayerType
+{
+    HUMAN,
+    AI
+}

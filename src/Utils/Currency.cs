@@ -1,0 +1,11 @@
+namespace Utils
+{
+    /// <summary>
+    /// The currencies a counter shows.
+    /// </summary>
+    public enum Currency
+    {
+        Coins,
+        Keys
+    }
+}

@@ -1,0 +1,12 @@
+namespace Utils
+{
+    /// <summary>
+    /// The kinds of match.
+    /// </summary>
+    public enum GameMode
+    {
+        FootballMission,
+        Tournament,
+        SecretSoccer
+    }
+}
