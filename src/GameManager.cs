@@ -46,7 +46,15 @@ public class GameManager : SingletonBase<GameManager>
             yield return StartCoroutine(SingletonBase<DDEventManager<DDSportsEventManager>>.Instance.Init());
         }
 
-        // DialogManager and ContentObserver go here.
+        if (SingletonBase<DialogManager>.Instance != null)
+        {
+            yield return StartCoroutine(SingletonBase<DialogManager>.Instance.Init());
+        }
+
+        if (SingletonBase<ContentObserver>.Instance != null)
+        {
+            yield return StartCoroutine(SingletonBase<ContentObserver>.Instance.Init());
+        }
 
         if (SingletonBase<TournamentSeasonManager>.Instance != null)
         {
@@ -95,5 +103,13 @@ public class GameManager : SingletonBase<GameManager>
     public CarData GetCar(int carId)
     {
         return _cars.Find(car => (int)car.id == carId);
+    }
+
+    /// <summary>
+    /// The device's clock (no time server here).
+    /// </summary>
+    public System.DateTime GetServerOrDeviceTime()
+    {
+        return System.DateTime.Now;
     }
 }

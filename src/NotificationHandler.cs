@@ -125,7 +125,7 @@ public static class NotificationHandler
         foreach (string key in array)
         {
             // Only ids above 0 are treated as scheduled. -1 marks none.
-            if (SingletonBase<GameManager>.Instance.PlayerData.notificationIDs[key] > 0)
+            if (SingletonBase<GameManager>.Instance.PlayerData.notificationIDs[key] >= 0)
             {
                 LocalNotification.CancelNotification(SingletonBase<GameManager>.Instance.PlayerData.notificationIDs[key]);
                 SingletonBase<GameManager>.Instance.PlayerData.notificationIDs[key] = -1;

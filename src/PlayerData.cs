@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 /// <summary>
@@ -8,4 +9,9 @@ public class PlayerData
 {
     public List<string> CompletedTutorials = new List<string>();
     public SportsStatistics SportsStatistics = new SportsStatistics();
+    public bool FirstTimeFlowDone;
+    public Dictionary<string, int> notificationIDs = new Dictionary<string, int>();
+    public bool pushNotificationPermissionAsked;
+    public DateTime pushNotificationTurnedDown;
+    public DateTime energyFullTime;
 }
