@@ -77,7 +77,11 @@ public class DialogsTests
         Assert.Equal(0.4f, Fade(dm));
 
         Assert.True(dm.CloseDialogWithBackButton());
-        UnityHost.Run(1f);
+        for (int i = 0; i < 60; i++)
+        {
+            UnityHost.Frame();
+            Assert.Equal(0.4f, Fade(dm)); // kept up between the two
+        }
         Assert.True(ok == null);
         Assert.Same(tickets, Active(dm));
         Assert.Equal("10", Label(tickets, "_amountLabel"));
@@ -90,6 +94,30 @@ public class DialogsTests
         Assert.Equal(0f, Fade(dm));
         Assert.False(dm.IsShowingDialog);
         Assert.False(dm.CloseDialogWithBackButton());
+    }
+
+    [Fact]
+    public void DialogQueue_SwitchedOffWhileShowing_CloseFadesOut_NextWaitsUntilSwitchedOn()
+    {
+        UnityHost.Reset();
+        var dm = Boot();
+        var first = dm.GetDialog<LevelPurchasedDialog>();
+        first.Show(1);
+        UnityHost.Run(1f);
+        var next = dm.GetDialog<LevelPurchasedDialog>();
+        next.Show(2);
+        dm.CanShowDialog = false;
+        Assert.Same(first, Active(dm));
+
+        dm.CloseDialog();
+        UnityHost.Run(1f);
+        Assert.Null(Active(dm));
+        Assert.Equal(0f, Fade(dm));
+
+        dm.CanShowDialog = true;
+        UnityHost.Run(1f);
+        Assert.Same(next, Active(dm));
+        Assert.Equal("2", Label(next, "_levelLabel"));
     }
 
     [Fact]
