@@ -124,7 +124,7 @@ public static class NotificationHandler
         string[] array = Enum.GetNames(typeof(SportsNotifications));
         foreach (string key in array)
         {
-            // Only ids above 0 are treated as scheduled. -1 marks none.
+            // Ids of 0 and above are scheduled. -1 marks none.
             if (SingletonBase<GameManager>.Instance.PlayerData.notificationIDs[key] >= 0)
             {
                 LocalNotification.CancelNotification(SingletonBase<GameManager>.Instance.PlayerData.notificationIDs[key]);
