@@ -28,6 +28,7 @@ public partial class AimBot : MonoBehaviour
     public int player = 1;
     [SerializeField] private SecretSoccerCarBehaviour _cb;
     bool _hasGoalTarget;
+    private Vector3 _goalPosition;
     [SerializeField] private bool aiAiming = false;
 
     /// <summary>

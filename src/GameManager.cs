@@ -11,6 +11,7 @@ using UnityEngine;
 public class GameManager : SingletonBase<GameManager>
 {
     private const string SaveFileName = "PlayerData.dat";
+    private const float SloMoTimeScale = 0.3f;
 
     [SerializeField]
     private List<CarData> _cars = new List<CarData>();
@@ -95,5 +96,24 @@ public class GameManager : SingletonBase<GameManager>
     public CarData GetCar(int carId)
     {
         return _cars.Find(car => (int)car.id == carId);
+    }
+
+    /// <summary>
+    /// Slows the game down for this many seconds of real time.
+    /// </summary>
+    public void StartSloMo(float duration)
+    {
+        StartCoroutine(SloMo(duration));
+    }
+
+    private IEnumerator SloMo(float duration)
+    {
+        Time.timeScale = SloMoTimeScale;
+        float end = Time.unscaledTime + duration;
+        while (Time.unscaledTime < end)
+        {
+            yield return null;
+        }
+        Time.timeScale = 1f;
     }
 }

@@ -25,6 +25,7 @@ public partial class SecretSoccerBar : MonoBehaviour {
     // Will be used, if there's an effect attached.
     RectTransform effectRect;
     float width;
+    Vector2 barPointLocation;
 
     public int Player {
         get {

@@ -1,0 +1,19 @@
+using UnityEngine;
+
+/// <summary>
+/// The SecretSoccer mode menu; tells its parts each time it is shown.
+/// </summary>
+public class SuperSoccerModeMenu : MonoBehaviour
+{
+    public delegate void GameModeMenuEvent();
+
+    public event GameModeMenuEvent OnGameModeMenuEvent;
+
+    private void OnEnable()
+    {
+        if (OnGameModeMenuEvent != null)
+        {
+            OnGameModeMenuEvent();
+        }
+    }
+}
