@@ -24,6 +24,11 @@ public class GameManager : SingletonBase<GameManager>
 
     public MatchSettings matchSettings = new MatchSettings();
 
+    /// <summary>
+    /// The player's A/B test group; None matches every group.
+    /// </summary>
+    public TestGroup TestGroup;
+
     private string SavePath
     {
         get { return Path.Combine(Application.persistentDataPath, SaveFileName); }

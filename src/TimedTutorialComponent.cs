@@ -7,6 +7,7 @@ public class TimedTutorialComponent : TutorialComponent
     /* ############################################################ */
     public override void StartTutorialComponent()
     {
+        StartCoroutine(WaitRoutine());
     }
 
     // ************************** //
@@ -15,6 +16,7 @@ public class TimedTutorialComponent : TutorialComponent
     {
         // Yields one frame only and is never started in this class.
         yield return null;
+        IsCompleted = true;
     }
     #endregion
 }

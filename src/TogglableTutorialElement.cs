@@ -12,7 +12,7 @@ public class TogglableTutorialElement : TutorialElement
     {
         // Calling base.Start() without iterating it runs only up to the first yield, so the base's
         // delayed subscription never runs from here.
-        base.Start();
+        SubscribeToTutorialEvents(true);
         // The element starts hidden or shown according to _activeOnDefault.
         gameObject.SetActive(_activeOnDefault);
         yield return null;

@@ -7,6 +7,7 @@ public partial class TutorialArrow : MonoBehaviour
     /// pulse.
     /// </summary>
     private Transform   _transform;
+    private Vector3     _origScale;
     [SerializeField]
     private float       _sizeOffsetMax              = 0.5f;
     [SerializeField]

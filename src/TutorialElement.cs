@@ -27,8 +27,16 @@ public class TutorialElement : MonoBehaviour
     ////////////////////////////////////////////////////////////////////////////////////////////////
     /// AUX
     ////////////////////////////////////////////////////////////////////////////////////////////////
-    private void SubscribeToTutorialEvents(bool subscribe)
+    private DDEventManager<DDSportsEventManager>.GenericObserver _startObserver, _completeObserver;
+    protected void SubscribeToTutorialEvents(bool subscribe)
     {
+        DDEventManager<DDSportsEventManager>.RemoveObserver(_startObserver, _startEvent);
+        DDEventManager<DDSportsEventManager>.RemoveObserver(_completeObserver, _completeEvent);
+        if(subscribe)
+        {
+            _startObserver = DDEventManager<DDSportsEventManager>.AddObserver(() => "Tutorial Element: " + name, se => OnTutorialEventStart(se.EventName), _startEvent);
+            _completeObserver = DDEventManager<DDSportsEventManager>.AddObserver(() => "Tutorial Element: " + name, se => OnTutorialEventCompleted(se.EventName), _completeEvent);
+        }
     }
 
     /// <summary>
@@ -40,6 +48,7 @@ public class TutorialElement : MonoBehaviour
         if(eventName == _startEvent)
         {
             OnTutorialEventStartAction();
+            OnTutorialEventStartAction(eventName);
         }
     }
 

@@ -15,7 +15,7 @@ public class TutorialTextLabel : TutorialElement
     protected override IEnumerator Start()
     {
         // The base coroutine is not iterated, so only its part before the first yield runs.
-        base.Start();
+        StartCoroutine(base.Start());
 
         CreateTutorialTextDict();
         yield return null;

@@ -1,0 +1,8 @@
+/// <summary>
+/// A car's charged resources.
+/// </summary>
+public enum CarResourceType
+{
+    PowerShot,
+    JumpEnergy
+}
