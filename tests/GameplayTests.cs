@@ -191,6 +191,37 @@ public class GameplayTests
         Assert.Same(frames[2], renderer.sprite);
     }
 
+    static UnityEngine.UI.Image ResourceBar(PlayerType player, GameplayResourceType type)
+    {
+        var bar = new GameObject("ResourceBar");
+        bar.SetActive(false);
+        var image = bar.AddComponent<UnityEngine.UI.Image>();
+        image.fillAmount = 0f;
+        var c = bar.AddComponent<GameplayResourceBar>();
+        UnityHost.Set(c, "_player", player);
+        UnityHost.Set(c, "_gameplayResourceType", type);
+        bar.SetActive(true);
+        return image;
+    }
+
+    [Fact]
+    public void GameplayResourceBar_FillsWithValueOverTheCarsMaximum_ForItsPlayerAndType()
+    {
+        UnityHost.Reset();
+        var shot = ResourceBar(PlayerType.Player1, GameplayResourceType.PowerShotCharge);
+        var jump = ResourceBar(PlayerType.Player1, GameplayResourceType.JumpPower);
+        var other = ResourceBar(PlayerType.Player2, GameplayResourceType.PowerShotCharge);
+        var data = ScriptableObject.CreateInstance<SuperSoccerCarData>();
+        data.MaxSuperShotCharge = 40f;
+        Scene.Add<Car>("Car", ("_player", PlayerType.Player1), ("SuperSoccerCarData", data), ("_shotChargeSpeed", 10f));
+        UnityHost.Run(1f);
+
+        Assert.Equal(0.25f, shot.fillAmount, 2);
+        Assert.Equal(0f, jump.fillAmount);
+        Assert.Equal(0f, other.fillAmount);
+        foreach (var image in new[] { shot, jump, other }) image.gameObject.SetActive(false);
+    }
+
     // A bar as its canvas holds it: a fill Image with a RectTransform, and the recharge glow.
     static SecretSoccerBar MakeBar(string type, GameObject glow)
     {
