@@ -91,6 +91,27 @@ public class GameplayTests
         Assert.Equal(1f, Time.timeScale);
     }
 
+    [Fact]
+    public void AimBot_MirroredCarIsPlayer2_DribblesBallOnItsRight_AimsAtTheLeftGoal()
+    {
+        UnityHost.Reset();
+        Boot();
+        new GameObject("Goal") { tag = "FootballGoal" }.transform.position = new Vector3(-500, 0, 0);
+        new GameObject("Goal") { tag = "FootballGoal" }.transform.position = new Vector3(500, 0, 0);
+        var (car, bot) = MakeCar(-1f);
+        var ball = MakeBall(new Vector3(10, 0, 0));
+        var body = ball.GetComponent<Rigidbody2D>();
+        UnityHost.Frame();
+        Assert.Equal(2, bot.player);
+
+        Kick(bot, ball);
+        Assert.Equal(new Vector2(-0.2f, 1f) * 20000f, body.velocity);
+        car._shootCharge = 1f;
+        ball.transform.position = new Vector3(-10, 0, 0);
+        Kick(bot, ball);
+        Assert.Equal(-29851.1f, body.velocity.x, 0);
+    }
+
     [Theory]
     [InlineData(0.5f, false, 25000f, 6250f)]        // partly charged: forward and up
     [InlineData(0.1f, false, 14849.24f, 14849.24f)] // weak: toward the ball
