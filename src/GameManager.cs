@@ -11,6 +11,7 @@ using UnityEngine;
 public class GameManager : SingletonBase<GameManager>
 {
     private const string SaveFileName = "PlayerData.dat";
+    private const float SloMoTimeScale = 0.3f;
 
     [SerializeField]
     private List<CarData> _cars = new List<CarData>();
@@ -23,6 +24,11 @@ public class GameManager : SingletonBase<GameManager>
     public bool FirstRun;
 
     public MatchSettings matchSettings = new MatchSettings();
+
+    /// <summary>
+    /// The player's A/B test group; None matches every group.
+    /// </summary>
+    public TestGroup TestGroup;
 
     private string SavePath
     {
@@ -111,5 +117,24 @@ public class GameManager : SingletonBase<GameManager>
     public System.DateTime GetServerOrDeviceTime()
     {
         return System.DateTime.Now;
+    }
+
+    /// <summary>
+    /// Slows the game down for this many seconds of real time.
+    /// </summary>
+    public void StartSloMo(float duration)
+    {
+        StartCoroutine(SloMo(duration));
+    }
+
+    private IEnumerator SloMo(float duration)
+    {
+        Time.timeScale = SloMoTimeScale;
+        float end = Time.unscaledTime + duration;
+        while (Time.unscaledTime < end)
+        {
+            yield return null;
+        }
+        Time.timeScale = 1f;
     }
 }
