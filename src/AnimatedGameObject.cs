@@ -18,6 +18,7 @@ public partial class AnimatedGameObject : MonoBehaviour
 	#endregion // SerializeFields
 
 	private Transform _transform;
+	private Vector3 _origScale;
 	IEnumerator _animationRoutine;
 
 	#region MonoBehaviour Methods

@@ -143,7 +143,7 @@ public class CoinCounterAnimation : MonoBehaviour
 
             UpdateText();
         }
-        else if (_currentValue != _currencyValue)
+        else if (_state == CounterState.NotStarted && _currentValue != _currencyValue)
         {
             _currentValue = _currencyValue;
 

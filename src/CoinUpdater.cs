@@ -20,6 +20,7 @@ public partial class CoinUpdater : MonoBehaviour
     private int _getState;
     private float _itemPopAnimationTime = 0.3f;
     private float _itemStartScale = 1;
+    private Vector3 _getItemStartPosition;
     [HideInInspector] public int getAmount = 1;
     private bool _overrideAmount;
     private bool _hasShownPlusCoins;

@@ -8,6 +8,7 @@ public partial class ConstantWiggleMovement : MonoBehaviour
     public float movementTime = 3f;
     public float rotationTime = 3.5f;
     private float _startRotation;
+    private Vector3 _startPosition;
 
     private float _timer1;
     private float _timer2;

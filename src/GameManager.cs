@@ -24,6 +24,16 @@ public class GameManager : SingletonBase<GameManager>
 
     public MatchSettings matchSettings = new MatchSettings();
 
+    /// <summary>
+    /// The scene being played; coin counters play their sound only in the menu.
+    /// </summary>
+    public Utils.Scenes activeScene;
+
+    /// <summary>
+    /// Coins a mission just awarded; the coin counter shows them being earned once, then clears this.
+    /// </summary>
+    public int coinsAwardedFromMission;
+
     private string SavePath
     {
         get { return Path.Combine(Application.persistentDataPath, SaveFileName); }

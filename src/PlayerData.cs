@@ -8,4 +8,6 @@ public class PlayerData
 {
     public List<string> CompletedTutorials = new List<string>();
     public SportsStatistics SportsStatistics = new SportsStatistics();
+    public int coins;
+    public int tickets;
 }
