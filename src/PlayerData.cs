@@ -16,4 +16,6 @@ public class PlayerData
     public DateTime energyFullTime;
     public int AIDifficultyTournament;
     public int superSoccerStreak;
+    public int coins;
+    public int tickets;
 }
