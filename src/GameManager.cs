@@ -24,6 +24,21 @@ public class GameManager : SingletonBase<GameManager>
 
     public MatchSettings matchSettings = new MatchSettings();
 
+    public PromotionManager PromotionManager = new PromotionManager();
+
+    public PlayfabManager PlayfabManager = new PlayfabManager();
+
+    /// <summary>
+    /// Set by a prize offer: the shop button opens the prize machine instead.
+    /// </summary>
+    public bool showPrizeInsteadOfShop;
+
+    public string CrosspromoTitle;
+
+    public string CrosspromoARTitle;
+
+    public Dictionary<string, string> CrossPromoLinks = new Dictionary<string, string>();
+
     private string SavePath
     {
         get { return Path.Combine(Application.persistentDataPath, SaveFileName); }
@@ -95,5 +110,13 @@ public class GameManager : SingletonBase<GameManager>
     public CarData GetCar(int carId)
     {
         return _cars.Find(car => (int)car.id == carId);
+    }
+
+    /// <summary>
+    /// True on screens narrower than 3:2, as tablets are.
+    /// </summary>
+    public bool IsTabletResolution()
+    {
+        return (float)Screen.width / Screen.height < 1.5f;
     }
 }

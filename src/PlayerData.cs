@@ -8,4 +8,8 @@ public class PlayerData
 {
     public List<string> CompletedTutorials = new List<string>();
     public SportsStatistics SportsStatistics = new SportsStatistics();
+    public int tickets;
+    public GamePhase gamePhase;
+    public List<string> shownYoutubeVideos = new List<string>();
+    public List<string> shownEveryplayVideos = new List<string>();
 }

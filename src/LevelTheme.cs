@@ -1,0 +1,10 @@
+/// <summary>
+/// The sport a level is dressed as.
+/// </summary>
+public enum LevelTheme
+{
+    Football,
+    Icehockey,
+    AmericanFootball,
+    Golf
+}
