@@ -24,6 +24,16 @@ public class GameManager : SingletonBase<GameManager>
 
     public MatchSettings matchSettings = new MatchSettings();
 
+    /// <summary>
+    /// The player's A/B test group; None matches every group.
+    /// </summary>
+    public TestGroup TestGroup;
+
+    /// <summary>
+    /// Menus the menu scene opens in order when it starts.
+    /// </summary>
+    public List<Utils.Menus> initialMenuOrder = new List<Utils.Menus>();
+
     private string SavePath
     {
         get { return Path.Combine(Application.persistentDataPath, SaveFileName); }
@@ -35,6 +45,8 @@ public class GameManager : SingletonBase<GameManager>
     protected override void OnAwake()
     {
         base.OnAwake();
+        // Kept across scene loads, like the managers on its object.
+        DontDestroyOnLoad(gameObject);
         LoadGame();
     }
 

@@ -46,6 +46,12 @@ namespace UnityEngine
 
         public bool isPlaying { get; private set; }
 
+        // Play on awake (Unity's default): activating the object starts the system.
+        private void OnEnable()
+        {
+            Play();
+        }
+
         // A view on this system's emission settings: writes go back to the system.
         public EmissionModule emission { get { return new EmissionModule(this); } }
 

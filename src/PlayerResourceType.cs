@@ -1,0 +1,8 @@
+/// <summary>
+/// Resources the player owns.
+/// </summary>
+public enum PlayerResourceType
+{
+    Coins,
+    Tickets
+}

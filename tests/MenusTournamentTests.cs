@@ -1,0 +1,265 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Utils;
+using Xunit;
+
+// The menus and tournament group: menu transitions, customization buttons, special techniques, bracket, debug menu.
+public class MenusTournamentTests
+{
+    // A menu scene: a Canvas with MenuHandler and one menu screen per id, each built as a Unity scene holds it.
+    static Dictionary<Menus, GameObject> MenuScene(Menus start, params Menus[] ids)
+    {
+        var canvas = new GameObject("Canvas");
+        canvas.SetActive(false);
+        UnityHost.Set(canvas.AddComponent<MenuHandler>(), "_startMenu", start);
+        var menus = new Dictionary<Menus, GameObject>();
+        foreach (var id in ids)
+        {
+            var go = new GameObject(id.ToString());
+            go.transform.SetParent(canvas.transform);
+            UnityHost.Set(go.AddComponent<PrizeMachineMenu>(), "_menuType", id);
+            menus[id] = go;
+        }
+        canvas.SetActive(true);
+        return menus;
+    }
+
+    // A button under the parent, wired to the MenuButton as the scene's onClick does.
+    static Button MenuButtonUnder(GameObject parent, Menus target, bool back)
+    {
+        var go = new GameObject("Button");
+        go.transform.SetParent(parent.transform);
+        var button = go.AddComponent<Button>();
+        var mb = go.AddComponent<MenuButton>();
+        mb.targetMenu = target;
+        mb.isBackButton = back;
+        button.onClick.AddListener(mb.Transition);
+        return button;
+    }
+
+    static Menus Shown(Dictionary<Menus, GameObject> menus)
+    {
+        Menus shown = default;
+        int count = 0;
+        foreach (var m in menus) if (m.Value.activeSelf) { shown = m.Key; count++; }
+        Assert.Equal(1, count);
+        return shown;
+    }
+
+    [Fact]
+    public void MenuButtons_MoveToTheirTarget_AndBackButtonsToThePreviousMenu()
+    {
+        UnityHost.Reset();
+        Scene.Boot();
+        var menus = MenuScene(Menus.GameModesMenu, Menus.GameModesMenu, Menus.SuperSoccerMenu, Menus.Casino);
+        var toSoccer = MenuButtonUnder(menus[Menus.GameModesMenu], Menus.SuperSoccerMenu, false);
+        var toCasino = MenuButtonUnder(menus[Menus.SuperSoccerMenu], Menus.Casino, false);
+        var back = MenuButtonUnder(menus[Menus.Casino], Menus.GameModesMenu, true);
+        UnityHost.Frame();
+        Assert.Equal(Menus.GameModesMenu, Shown(menus));
+
+        toSoccer.onClick.Invoke();
+        UnityHost.Frame();
+        toCasino.onClick.Invoke();
+        UnityHost.Frame();
+        Assert.Equal(Menus.Casino, Shown(menus));
+
+        // The back button ignores its target and returns along the way taken.
+        back.onClick.Invoke();
+        Assert.Equal(Menus.SuperSoccerMenu, Shown(menus));
+        back.onClick.Invoke();
+        Assert.Equal(Menus.GameModesMenu, Shown(menus));
+        back.onClick.Invoke();
+        Assert.Equal(Menus.GameModesMenu, Shown(menus));
+    }
+
+    [Fact]
+    public void StartTournamentButton_QueuesTheTournamentMenus_AndTheMenuSceneOpensAlongThem()
+    {
+        UnityHost.Reset();
+        var gm = Scene.Boot();
+        gm.gameObject.AddComponent<SceneController>();
+        var go = new GameObject("StartTournament");
+        var button = go.AddComponent<Button>();
+        go.AddComponent<StartTournamentButton>();
+        UnityHost.Frame();
+
+        button.onClick.Invoke();
+        Assert.Equal(new[] { Menus.GameModesMenu, Menus.SuperSoccerMenu, Menus.SuperSoccer1PTournament }, gm.initialMenuOrder.ToArray());
+        UnityHost.Frame();
+        Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+        Assert.False(go);
+        Assert.True(gm);
+
+        var menus = MenuScene(Menus.MissionSelection, Menus.MissionSelection, Menus.GameModesMenu, Menus.SuperSoccerMenu, Menus.SuperSoccer1PTournament);
+        UnityHost.Frame();
+        Assert.Equal(Menus.SuperSoccer1PTournament, Shown(menus));
+        Assert.Empty(gm.initialMenuOrder);
+        ((IMenuScreen)GameObject.Find("Canvas").GetComponent<MenuHandler>().GetMenu(Menus.SuperSoccer1PTournament)).TransitionToPreviousScreen();
+        Assert.Equal(Menus.SuperSoccerMenu, Shown(menus));
+    }
+
+    [Fact]
+    public void SpecialTechniques_OneLocalizedItemPerEntry_EachFillingItsBand()
+    {
+        UnityHost.Reset();
+        Scene.Add<LocalizationManager>("Localization");
+        var prefab = new GameObject("Item");
+        prefab.SetActive(false);
+        prefab.AddComponent<RectTransform>();
+        var item = prefab.AddComponent<SecretSoccerSpecialTechniqueItem>();
+        var title = new GameObject("Title").AddComponent<Text>();
+        var desc = new GameObject("Desc").AddComponent<Text>();
+        var icon = new GameObject("Icon").AddComponent<Image>();
+        foreach (var c in new Component[] { title, desc, icon }) c.transform.SetParent(prefab.transform);
+        UnityHost.Set(item, "_titleLabel", title);
+        UnityHost.Set(item, "_descriptionLabel", desc);
+        UnityHost.Set(item, "_iconImage", icon);
+
+        var entryType = typeof(SecretSoccerSpecialTechniqueContent).GetNestedType("SpecialTechniqueEntry", BindingFlags.NonPublic);
+        var entries = Array.CreateInstance(entryType, 2);
+        var sprite = Resources.Load<Sprite>("technique");
+        for (int i = 0; i < 2; i++)
+        {
+            object e = Activator.CreateInstance(entryType);
+            UnityHost.Set(e, "_titleLocalizationKey", i == 0 ? "get_guide_shop" : "no_such_key");
+            UnityHost.Set(e, "_descriptionLocalizationKey", "unlock_from_tournament");
+            UnityHost.Set(e, "_techniqueIcon", sprite);
+            entries.SetValue(e, i);
+        }
+        var content = new GameObject("Content");
+        content.SetActive(false);
+        var rect = content.AddComponent<RectTransform>();
+        var list = content.AddComponent<SecretSoccerSpecialTechniqueContent>();
+        UnityHost.Set(list, "_specialTechniqueItemPrefab", prefab);
+        UnityHost.Set(list, "_techniqueEntries", entries);
+        content.SetActive(true);
+        UnityHost.Frame();
+
+        var items = content.GetComponentsInChildren<SecretSoccerSpecialTechniqueItem>(true);
+        Assert.Equal(2, items.Length);
+        Assert.Equal(440f, rect.sizeDelta.y);
+        Assert.Equal("Get this skin in the shop.", UnityHost.Get<Text>(items[0], "_titleLabel").text);
+        Assert.Equal("no_such_key", UnityHost.Get<Text>(items[1], "_titleLabel").text);
+        Assert.Equal("Win this skin in a tournament.", UnityHost.Get<Text>(items[1], "_descriptionLabel").text);
+        Assert.Same(sprite, UnityHost.Get<Image>(items[1], "_iconImage").sprite);
+        Assert.True(UnityHost.Get<Image>(items[1], "_iconImage").preserveAspect);
+        var band = items[1].GetComponent<RectTransform>();
+        Assert.Equal(new Vector2(0, 0), band.anchorMin);
+        Assert.Equal(new Vector2(1, 0.5f), band.anchorMax);
+        Assert.Equal(new Vector2(0, 0), band.offsetMin);
+        Assert.Equal(new Vector2(0, 0), band.offsetMax);
+        Assert.Equal(new Vector2(1, 1), items[0].GetComponent<RectTransform>().anchorMax);
+    }
+
+    static TournamentPlayer Player(int id, string name) =>
+        new TournamentPlayer(id, name, TournamentPlayerType.HUMAN, null, 0, null, null, default(TournamentPlayerColors), -1);
+
+    [Fact]
+    public void Bracket_WinnersAdvance_TextNamesThePlayers_LoserDims_EffectsStartAndStop()
+    {
+        UnityHost.Reset();
+        var tc = Scene.Add<TournamentController>("Tournament");
+        string[] names = { "Ann", "Bob", "Cid", "Dan" };
+        for (int i = 0; i < 4; i++) tc.AddTournamentPlayer(Player(i, names[i]));
+        var semi1 = new TournamentMatch(0, 0, 2, -1, -1, 0, 1, 1, tc);
+        var semi2 = new TournamentMatch(1, 0, 2, -1, -1, 2, 3, 2, tc);
+        var final = new TournamentMatch(2, 1, -1, 0, 1, -1, -1, -1, tc);
+        foreach (var m in new[] { semi1, semi2, final }) tc.AddMatch(m);
+
+        Assert.Equal(new[] { 1, 0, 1 }, new[] { semi1.GetWinner(), semi1.GetLoser(), semi1.GetWinningSide() });
+        Assert.Equal(new[] { 2, 3, -1 }, new[] { semi2.GetWinner(), semi2.GetLoser(), semi2.GetWinningSide() });
+        final.UpdateMatchPlayers();
+        Assert.Equal(new[] { 1, 2 }, final.GetMatchPlayerIDs());
+        Assert.Equal(new[] { -1, -1, 0 }, new[] { final.GetWinner(), final.GetLoser(), final.GetWinningSide() });
+        Assert.Equal("match 2: round 1: Bob vs Cid Winner: - next match: -", final.ToString());
+        Assert.Equal("match 0: round 0: Ann vs Bob Winner: Bob next match: 2", semi1.ToString());
+
+        var icon = Scene.Add<TournamentPlayerIcon>("Icon", ("_tournamentPlayerID", semi1.GetLoser()));
+        var face = new GameObject("Face").AddComponent<SpriteRenderer>();
+        face.transform.SetParent(icon.transform);
+        face.color = new Color(0.8f, 0.4f, 1f, 0.5f);
+        icon.DimIcon();
+        Assert.Equal(new Color(0.4f, 0.2f, 0.5f, 1f), face.color);
+
+        var fx = new GameObject("Confetti");
+        fx.SetActive(false);
+        var particles = fx.AddComponent<ParticleSystem>();
+        var effects = Scene.Add<TournamentWinningEffects>("Effects", ("Effects", particles));
+        effects.OnWin();
+        Assert.True(particles.isPlaying);
+        effects.OnWinClose();
+        UnityHost.Run(3.9f);
+        Assert.True(particles.isPlaying);
+        UnityHost.Run(0.2f);
+        Assert.False(particles.isPlaying);
+        Assert.True(fx.activeSelf);
+    }
+
+    [Fact]
+    public void DebugMenu_OneTabAtATime_WithItsButtonHighlighted()
+    {
+        UnityHost.Reset();
+        var colors = ScriptableObject.CreateInstance<TestingMenuColors>();
+        UnityHost.Set(colors, "_activeButtonColor", new Color(0, 1, 0, 1));
+        UnityHost.Set(colors, "_inactiveButtonColor", new Color(0.5f, 0.5f, 0.5f, 1));
+        UnityHost.Set(colors, "_activeLabelColor", new Color(1, 1, 1, 1));
+        UnityHost.Set(colors, "_inactiveLabelColor", new Color(0, 0, 0, 1));
+        var root = new GameObject("Testing");
+        root.SetActive(false);
+        root.AddComponent<TestingTabController>();
+        var tabs = new Dictionary<string, GameObject>();
+        var buttons = new Dictionary<string, Button>();
+        foreach (var name in new[] { "general", "resources" })
+        {
+            var tab = new GameObject(name + "Tab");
+            tab.transform.SetParent(root.transform);
+            UnityHost.Set(tab.AddComponent<TestingTab>(), "_tabName", name);
+            tabs[name] = tab;
+            var b = new GameObject(name + "Button");
+            b.transform.SetParent(root.transform);
+            buttons[name] = b.AddComponent<Button>();
+            b.AddComponent<Image>();
+            var tb = b.AddComponent<TestingTabButton>();
+            UnityHost.Set(tb, "_tabName", name);
+            UnityHost.Set(tb, "_menuColors", colors);
+            new GameObject("Label").AddComponent<Text>().transform.SetParent(b.transform);
+        }
+        root.SetActive(true);
+        UnityHost.Frame();
+        Assert.True(tabs["general"].activeSelf);
+        Assert.False(tabs["resources"].activeSelf);
+
+        buttons["resources"].onClick.Invoke();
+        Assert.False(tabs["general"].activeSelf);
+        Assert.True(tabs["resources"].activeSelf);
+        Assert.Equal(colors.ActiveButtonColor, buttons["resources"].GetComponent<Image>().color);
+        Assert.Equal(colors.ActiveLabelColor, buttons["resources"].GetComponentInChildren<Text>().color);
+        Assert.Equal(colors.InactiveButtonColor, buttons["general"].GetComponent<Image>().color);
+        Assert.Equal(colors.InactiveLabelColor, buttons["general"].GetComponentInChildren<Text>().color);
+    }
+
+    [Fact]
+    public void TestGroupObject_RemovesItselfOnlyForAnotherSetGroup()
+    {
+        UnityHost.Reset();
+        var gm = Scene.Boot();
+        gm.TestGroup = TestGroup.A;
+        var other = Scene.Add<TestGroupGameObject>("B", ("_testGroup", TestGroup.B));
+        var same = Scene.Add<TestGroupGameObject>("A", ("_testGroup", TestGroup.A));
+        var any = Scene.Add<TestGroupGameObject>("None", ("_testGroup", TestGroup.None));
+        UnityHost.Frame();
+        Assert.False(other);
+        Assert.True(same);
+        Assert.True(any);
+
+        gm.TestGroup = TestGroup.None;
+        var kept = Scene.Add<TestGroupGameObject>("B2", ("_testGroup", TestGroup.B));
+        UnityHost.Frame();
+        Assert.True(kept);
+    }
+}
