@@ -30,4 +30,24 @@ public class ResourceManager : SingletonBase<ResourceManager>
         get { return _maxEnergy - (MinutesUntilEnergyIsFull + _minutesPerEnergy - 1) / _minutesPerEnergy; }
     }
     #endregion
+
+    #region Public Methods
+    /// <summary>
+    /// Adds the amount to the player's coins or tickets and saves.
+    /// </summary>
+    public void AddPlayerResource(PlayerResourceType type, int amount)
+    {
+        PlayerData playerData = SingletonBase<GameManager>.Instance.PlayerData;
+        switch (type)
+        {
+            case PlayerResourceType.Coins:
+                playerData.coins += amount;
+                break;
+            case PlayerResourceType.Tickets:
+                playerData.tickets += amount;
+                break;
+        }
+        SingletonBase<GameManager>.Instance.SaveGame();
+    }
+    #endregion
 }

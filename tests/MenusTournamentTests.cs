@@ -104,6 +104,58 @@ public class MenusTournamentTests
     }
 
     [Fact]
+    public void Customization_MatchingButtonShowsWithGuide_ClickOpensItsMenu_LogsAndClosesTheDialog()
+    {
+        UnityHost.Reset();
+        var gm = Scene.Boot();
+        gm.gameObject.AddComponent<LocalizationManager>();
+        var okPrefab = new GameObject("OkDialog");
+        okPrefab.SetActive(false);
+        UnityHost.Set(okPrefab.AddComponent<OkDialog>(), "_messageLabel", new GameObject("Label").AddComponent<Text>());
+        var fade = new GameObject("Fade");
+        fade.AddComponent<Image>();
+        var dm = Scene.Add<DialogManager>("Dialogs", ("_dialogPrefabs", new Dialog[] { okPrefab.GetComponent<OkDialog>() }),
+            ("_fadeScreen", fade.AddComponent<FadeScreen>()), ("CloseAllDialogsButton", new GameObject("CloseAll")), ("_canShowDialog", true));
+        var menus = MenuScene(Menus.MissionSelection, Menus.MissionSelection, Menus.IAPShop, Menus.CharacterUpgrade);
+        UnityHost.Run(0.1f);
+        dm.GetDialog<OkDialog>().Show("unlock_from_tournament");
+
+        var root = new GameObject("ActionButtons");
+        root.SetActive(false);
+        var controller = root.AddComponent<CustomizationMenuActionButtonsController>();
+        var buttons = new Dictionary<SkinUnlockType, Button>();
+        foreach (SkinUnlockType type in new[] { SkinUnlockType.Achievement, SkinUnlockType.IAP })
+        {
+            var b = new GameObject(type.ToString());
+            b.transform.SetParent(root.transform);
+            buttons[type] = b.AddComponent<Button>();
+            UnityHost.Set(b.AddComponent<CustomizationMenuActionButton>(), "_skinUnlockType", type);
+        }
+        new GameObject("Info").AddComponent<Text>().transform.SetParent(root.transform);
+        root.SetActive(true);
+        UnityHost.Run(1f);
+        Assert.NotNull(dm.GetComponentInChildren<OkDialog>());
+
+        controller.Initialise();
+        controller.ShowButton(SkinUnlockType.IAP, SkinGroups.Car, "taxi_red");
+        controller.ShowButton(SkinUnlockType.Achievement, SkinGroups.Car, "taxi_blue");
+        controller.ShowButton(SkinUnlockType.IAP, SkinGroups.Car, "taxi_red");
+        Assert.True(buttons[SkinUnlockType.IAP].gameObject.activeSelf);
+        Assert.False(buttons[SkinUnlockType.Achievement].gameObject.activeSelf);
+        Assert.Equal("Get this skin in the shop.", root.GetComponentInChildren<Text>().text);
+
+        AnalyticsController.Events.Clear();
+        buttons[SkinUnlockType.IAP].onClick.Invoke();
+        Assert.Equal(Menus.IAPShop, Shown(menus));
+        var e = Assert.Single(AnalyticsController.Events);
+        Assert.Equal(new[] { "OnClickUnlockSkinIAP" }, e.Values);
+        Assert.Equal("Car", e.Parameters["Group"]);
+        Assert.Equal("taxi_red", e.Parameters["Skin"]);
+        UnityHost.Run(1f);
+        Assert.Null(dm.GetComponentInChildren<OkDialog>());
+    }
+
+    [Fact]
     public void SpecialTechniques_OneLocalizedItemPerEntry_EachFillingItsBand()
     {
         UnityHost.Reset();
@@ -201,9 +253,10 @@ public class MenusTournamentTests
     }
 
     [Fact]
-    public void DebugMenu_OneTabAtATime_WithItsButtonHighlighted()
+    public void DebugMenu_OneTabAtATime_WithItsButtonHighlighted_ResourceButtonGrants()
     {
         UnityHost.Reset();
+        Scene.Boot().gameObject.AddComponent<ResourceManager>();
         var colors = ScriptableObject.CreateInstance<TestingMenuColors>();
         UnityHost.Set(colors, "_activeButtonColor", new Color(0, 1, 0, 1));
         UnityHost.Set(colors, "_inactiveButtonColor", new Color(0.5f, 0.5f, 0.5f, 1));
@@ -229,6 +282,8 @@ public class MenusTournamentTests
             UnityHost.Set(tb, "_menuColors", colors);
             new GameObject("Label").AddComponent<Text>().transform.SetParent(b.transform);
         }
+        var grant = ResourceButton(tabs["resources"], 3);
+        var take = ResourceButton(tabs["resources"], -5);
         root.SetActive(true);
         UnityHost.Frame();
         Assert.True(tabs["general"].activeSelf);
@@ -241,6 +296,23 @@ public class MenusTournamentTests
         Assert.Equal(colors.ActiveLabelColor, buttons["resources"].GetComponentInChildren<Text>().color);
         Assert.Equal(colors.InactiveButtonColor, buttons["general"].GetComponent<Image>().color);
         Assert.Equal(colors.InactiveLabelColor, buttons["general"].GetComponentInChildren<Text>().color);
+
+        // A resource button grants its amount once its tab has shown; a negative amount takes nothing.
+        UnityHost.Frame();
+        grant.onClick.Invoke();
+        take.onClick.Invoke();
+        Assert.Equal(3, GameManager.Instance.PlayerData.tickets);
+    }
+
+    static Button ResourceButton(GameObject tab, int amount)
+    {
+        var go = new GameObject("Tickets" + amount);
+        go.transform.SetParent(tab.transform);
+        var button = go.AddComponent<Button>();
+        var rb = go.AddComponent<TestingResourceButton>();
+        UnityHost.Set(rb, "_playerResourceType", PlayerResourceType.Tickets);
+        UnityHost.Set(rb, "_amount", amount);
+        return button;
     }
 
     [Fact]
