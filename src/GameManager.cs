@@ -39,6 +39,16 @@ public class GameManager : SingletonBase<GameManager>
 
     public Dictionary<string, string> CrossPromoLinks = new Dictionary<string, string>();
 
+    /// <summary>
+    /// The player's A/B test group; None matches every group.
+    /// </summary>
+    public TestGroup TestGroup;
+
+    /// <summary>
+    /// Menus the menu scene opens in order when it starts.
+    /// </summary>
+    public List<Utils.Menus> initialMenuOrder = new List<Utils.Menus>();
+
     private string SavePath
     {
         get { return Path.Combine(Application.persistentDataPath, SaveFileName); }
@@ -50,6 +60,8 @@ public class GameManager : SingletonBase<GameManager>
     protected override void OnAwake()
     {
         base.OnAwake();
+        // Kept across scene loads, like the managers on its object.
+        DontDestroyOnLoad(gameObject);
         LoadGame();
     }
 
@@ -61,7 +73,15 @@ public class GameManager : SingletonBase<GameManager>
             yield return StartCoroutine(SingletonBase<DDEventManager<DDSportsEventManager>>.Instance.Init());
         }
 
-        // DialogManager and ContentObserver go here.
+        if (SingletonBase<DialogManager>.Instance != null)
+        {
+            yield return StartCoroutine(SingletonBase<DialogManager>.Instance.Init());
+        }
+
+        if (SingletonBase<ContentObserver>.Instance != null)
+        {
+            yield return StartCoroutine(SingletonBase<ContentObserver>.Instance.Init());
+        }
 
         if (SingletonBase<TournamentSeasonManager>.Instance != null)
         {
@@ -118,5 +138,13 @@ public class GameManager : SingletonBase<GameManager>
     public bool IsTabletResolution()
     {
         return (float)Screen.width / Screen.height < 1.5f;
+    }
+
+    /// <summary>
+    /// The device's clock (no time server here).
+    /// </summary>
+    public System.DateTime GetServerOrDeviceTime()
+    {
+        return System.DateTime.Now;
     }
 }
