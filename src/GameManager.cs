@@ -25,6 +25,21 @@ public class GameManager : SingletonBase<GameManager>
 
     public MatchSettings matchSettings = new MatchSettings();
 
+    public PromotionManager PromotionManager = new PromotionManager();
+
+    public PlayfabManager PlayfabManager = new PlayfabManager();
+
+    /// <summary>
+    /// Set by a prize offer: the shop button opens the prize machine instead.
+    /// </summary>
+    public bool showPrizeInsteadOfShop;
+
+    public string CrosspromoTitle;
+
+    public string CrosspromoARTitle;
+
+    public Dictionary<string, string> CrossPromoLinks = new Dictionary<string, string>();
+
     /// <summary>
     /// The player's A/B test group; None matches every group.
     /// </summary>
@@ -40,6 +55,11 @@ public class GameManager : SingletonBase<GameManager>
     /// </summary>
     public int coinsAwardedFromMission;
 
+    /// <summary>
+    /// Menus the menu scene opens in order when it starts.
+    /// </summary>
+    public List<Utils.Menus> initialMenuOrder = new List<Utils.Menus>();
+
     private string SavePath
     {
         get { return Path.Combine(Application.persistentDataPath, SaveFileName); }
@@ -51,6 +71,8 @@ public class GameManager : SingletonBase<GameManager>
     protected override void OnAwake()
     {
         base.OnAwake();
+        // Kept across scene loads, like the managers on its object.
+        DontDestroyOnLoad(gameObject);
         LoadGame();
     }
 
@@ -119,6 +141,14 @@ public class GameManager : SingletonBase<GameManager>
     public CarData GetCar(int carId)
     {
         return _cars.Find(car => (int)car.id == carId);
+    }
+
+    /// <summary>
+    /// True on screens narrower than 3:2, as tablets are.
+    /// </summary>
+    public bool IsTabletResolution()
+    {
+        return (float)Screen.width / Screen.height < 1.5f;
     }
 
     /// <summary>

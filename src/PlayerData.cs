@@ -18,4 +18,7 @@ public class PlayerData
     public int superSoccerStreak;
     public int coins;
     public int tickets;
+    public GamePhase gamePhase;
+    public List<string> shownYoutubeVideos = new List<string>();
+    public List<string> shownEveryplayVideos = new List<string>();
 }
