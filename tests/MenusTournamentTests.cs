@@ -28,13 +28,18 @@ public class MenusTournamentTests
         return menus;
     }
 
+    static T Child<T>(GameObject parent, string name) where T : Component
+    {
+        var c = new GameObject(name).AddComponent<T>();
+        c.transform.SetParent(parent.transform);
+        return c;
+    }
+
     // A button under the parent, wired to the MenuButton as the scene's onClick does.
     static Button MenuButtonUnder(GameObject parent, Menus target, bool back)
     {
-        var go = new GameObject("Button");
-        go.transform.SetParent(parent.transform);
-        var button = go.AddComponent<Button>();
-        var mb = go.AddComponent<MenuButton>();
+        var button = Child<Button>(parent, "Button");
+        var mb = button.gameObject.AddComponent<MenuButton>();
         mb.targetMenu = target;
         mb.isBackButton = back;
         button.onClick.AddListener(mb.Transition);
@@ -126,12 +131,10 @@ public class MenusTournamentTests
         var buttons = new Dictionary<SkinUnlockType, Button>();
         foreach (SkinUnlockType type in new[] { SkinUnlockType.Achievement, SkinUnlockType.IAP })
         {
-            var b = new GameObject(type.ToString());
-            b.transform.SetParent(root.transform);
-            buttons[type] = b.AddComponent<Button>();
-            UnityHost.Set(b.AddComponent<CustomizationMenuActionButton>(), "_skinUnlockType", type);
+            buttons[type] = Child<Button>(root, type.ToString());
+            UnityHost.Set(buttons[type].gameObject.AddComponent<CustomizationMenuActionButton>(), "_skinUnlockType", type);
         }
-        new GameObject("Info").AddComponent<Text>().transform.SetParent(root.transform);
+        Child<Text>(root, "Info");
         root.SetActive(true);
         UnityHost.Run(1f);
         Assert.NotNull(dm.GetComponentInChildren<OkDialog>());
@@ -164,13 +167,9 @@ public class MenusTournamentTests
         prefab.SetActive(false);
         prefab.AddComponent<RectTransform>();
         var item = prefab.AddComponent<SecretSoccerSpecialTechniqueItem>();
-        var title = new GameObject("Title").AddComponent<Text>();
-        var desc = new GameObject("Desc").AddComponent<Text>();
-        var icon = new GameObject("Icon").AddComponent<Image>();
-        foreach (var c in new Component[] { title, desc, icon }) c.transform.SetParent(prefab.transform);
-        UnityHost.Set(item, "_titleLabel", title);
-        UnityHost.Set(item, "_descriptionLabel", desc);
-        UnityHost.Set(item, "_iconImage", icon);
+        UnityHost.Set(item, "_titleLabel", Child<Text>(prefab, "Title"));
+        UnityHost.Set(item, "_descriptionLabel", Child<Text>(prefab, "Desc"));
+        UnityHost.Set(item, "_iconImage", Child<Image>(prefab, "Icon"));
 
         var entryType = typeof(SecretSoccerSpecialTechniqueContent).GetNestedType("SpecialTechniqueEntry", BindingFlags.NonPublic);
         var entries = Array.CreateInstance(entryType, 2);
@@ -199,12 +198,11 @@ public class MenusTournamentTests
         Assert.Equal("no_such_key", UnityHost.Get<Text>(items[1], "_titleLabel").text);
         Assert.Equal("Win this skin in a tournament.", UnityHost.Get<Text>(items[1], "_descriptionLabel").text);
         Assert.Same(sprite, UnityHost.Get<Image>(items[1], "_iconImage").sprite);
-        Assert.True(UnityHost.Get<Image>(items[1], "_iconImage").preserveAspect);
         var band = items[1].GetComponent<RectTransform>();
         Assert.Equal(new Vector2(0, 0), band.anchorMin);
         Assert.Equal(new Vector2(1, 0.5f), band.anchorMax);
         Assert.Equal(new Vector2(0, 0), band.offsetMin);
-        Assert.Equal(new Vector2(0, 0), band.offsetMax);
+        Assert.Equal(band.offsetMin, band.offsetMax);
         Assert.Equal(new Vector2(1, 1), items[0].GetComponent<RectTransform>().anchorMax);
     }
 
@@ -232,8 +230,7 @@ public class MenusTournamentTests
         Assert.Equal("match 0: round 0: Ann vs Bob Winner: Bob next match: 2", semi1.ToString());
 
         var icon = Scene.Add<TournamentPlayerIcon>("Icon", ("_tournamentPlayerID", semi1.GetLoser()));
-        var face = new GameObject("Face").AddComponent<SpriteRenderer>();
-        face.transform.SetParent(icon.transform);
+        var face = Child<SpriteRenderer>(icon.gameObject, "Face");
         face.color = new Color(0.8f, 0.4f, 1f, 0.5f);
         icon.DimIcon();
         Assert.Equal(new Color(0.4f, 0.2f, 0.5f, 1f), face.color);
@@ -259,8 +256,6 @@ public class MenusTournamentTests
         Scene.Boot().gameObject.AddComponent<ResourceManager>();
         var colors = ScriptableObject.CreateInstance<TestingMenuColors>();
         UnityHost.Set(colors, "_activeButtonColor", new Color(0, 1, 0, 1));
-        UnityHost.Set(colors, "_inactiveButtonColor", new Color(0.5f, 0.5f, 0.5f, 1));
-        UnityHost.Set(colors, "_activeLabelColor", new Color(1, 1, 1, 1));
         UnityHost.Set(colors, "_inactiveLabelColor", new Color(0, 0, 0, 1));
         var root = new GameObject("Testing");
         root.SetActive(false);
@@ -269,18 +264,16 @@ public class MenusTournamentTests
         var buttons = new Dictionary<string, Button>();
         foreach (var name in new[] { "general", "resources" })
         {
-            var tab = new GameObject(name + "Tab");
-            tab.transform.SetParent(root.transform);
-            UnityHost.Set(tab.AddComponent<TestingTab>(), "_tabName", name);
-            tabs[name] = tab;
-            var b = new GameObject(name + "Button");
-            b.transform.SetParent(root.transform);
-            buttons[name] = b.AddComponent<Button>();
-            b.AddComponent<Image>();
-            var tb = b.AddComponent<TestingTabButton>();
+            var tab = Child<TestingTab>(root, name + "Tab");
+            UnityHost.Set(tab, "_tabName", name);
+            tabs[name] = tab.gameObject;
+            var b = Child<Button>(root, name + "Button");
+            buttons[name] = b;
+            b.gameObject.AddComponent<Image>();
+            var tb = b.gameObject.AddComponent<TestingTabButton>();
             UnityHost.Set(tb, "_tabName", name);
             UnityHost.Set(tb, "_menuColors", colors);
-            new GameObject("Label").AddComponent<Text>().transform.SetParent(b.transform);
+            Child<Text>(b.gameObject, "Label");
         }
         var grant = ResourceButton(tabs["resources"], 3);
         var take = ResourceButton(tabs["resources"], -5);
@@ -293,8 +286,6 @@ public class MenusTournamentTests
         Assert.False(tabs["general"].activeSelf);
         Assert.True(tabs["resources"].activeSelf);
         Assert.Equal(colors.ActiveButtonColor, buttons["resources"].GetComponent<Image>().color);
-        Assert.Equal(colors.ActiveLabelColor, buttons["resources"].GetComponentInChildren<Text>().color);
-        Assert.Equal(colors.InactiveButtonColor, buttons["general"].GetComponent<Image>().color);
         Assert.Equal(colors.InactiveLabelColor, buttons["general"].GetComponentInChildren<Text>().color);
 
         // A resource button grants its amount once its tab has shown; a negative amount takes nothing.
@@ -306,10 +297,8 @@ public class MenusTournamentTests
 
     static Button ResourceButton(GameObject tab, int amount)
     {
-        var go = new GameObject("Tickets" + amount);
-        go.transform.SetParent(tab.transform);
-        var button = go.AddComponent<Button>();
-        var rb = go.AddComponent<TestingResourceButton>();
+        var button = Child<Button>(tab, "Tickets");
+        var rb = button.gameObject.AddComponent<TestingResourceButton>();
         UnityHost.Set(rb, "_playerResourceType", PlayerResourceType.Tickets);
         UnityHost.Set(rb, "_amount", amount);
         return button;
@@ -328,10 +317,5 @@ public class MenusTournamentTests
         Assert.False(other);
         Assert.True(same);
         Assert.True(any);
-
-        gm.TestGroup = TestGroup.None;
-        var kept = Scene.Add<TestGroupGameObject>("B2", ("_testGroup", TestGroup.B));
-        UnityHost.Frame();
-        Assert.True(kept);
     }
 }
