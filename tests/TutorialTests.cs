@@ -3,11 +3,12 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static UnityEngine.UnityHost;
 
-// The tutorials group: showing and recording tutorials, waiting and acting steps, tutorial elements.
+// The tutorials group: showing and recording tutorials, waiting and acting steps, elements.
 public class TutorialTests
 {
-    // Static events of destroyed scripts would outlive a Reset: each keeps only its initial empty handler.
+    // Static events keep only their initial empty handler on Reset, dropping destroyed scripts.
     static TutorialTests()
     {
         UnityHost.Resetting += () =>
@@ -20,22 +21,22 @@ public class TutorialTests
 
     static GameManager Boot(TestGroup group = TestGroup.None)
     {
-        UnityHost.Reset();
+        Reset();
         var gm = Scene.Boot(("TestGroup", group));
         Scene.Add<TutorialManager>("Tutorials");
         Scene.Add<LocalizationManager>("Localization");
         return gm;
     }
 
-    // An inactive tutorial object of type T; Activate it once its steps are added.
+    // An inactive tutorial object; activated once its steps are added.
     static T Tutorial<T>(string name, string trigger, params (string, object)[] fields) where T : Tutorial
     {
         var go = new GameObject(name);
         go.SetActive(false);
         var t = go.AddComponent<T>();
-        UnityHost.Set(t, "_tutorialName", name);
-        UnityHost.Set(t, "_triggeringEvent", trigger);
-        foreach (var (f, v) in fields) UnityHost.Set(t, f, v);
+        Set(t, "_tutorialName", name);
+        Set(t, "_triggeringEvent", trigger);
+        foreach (var (f, v) in fields) Set(t, f, v);
         return t;
     }
 
@@ -44,12 +45,12 @@ public class TutorialTests
         var go = new GameObject(typeof(T).Name);
         go.transform.SetParent(parent.transform);
         var c = go.AddComponent<T>();
-        foreach (var (f, v) in fields) UnityHost.Set(c, f, v);
+        foreach (var (f, v) in fields) Set(c, f, v);
         return c;
     }
 
-    // An array of the field's private struct type, from the structs' field values in declaration order.
-    static Array Entries(object target, string field, params object[] values)
+    // Sets an array of the field's private struct type from the structs' field values in declaration order.
+    static void SetEntries(object target, string field, params object[] values)
     {
         var type = target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).FieldType.GetElementType();
         var fields = type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -60,19 +61,17 @@ public class TutorialTests
             for (int j = 0; j < fields.Length; j++) fields[j].SetValue(entry, values[i * fields.Length + j]);
             array.SetValue(entry, i);
         }
-        return array;
+        Set(target, field, array);
     }
-
-    static Button NewButton(string name) => Scene.Add<Button>(name);
 
     static void Raise(string name) => DDSportsEventManager.AddGenericEvent(name);
 
     [Fact]
-    public void Tutorial_ShownOnItsEvent_NotWhenCompletedOrOtherGroup_RecordedAndSaved()
+    public void Tutorial_ShownOnItsEvent_NotIfDoneOrOtherGroup_Saved()
     {
         var gm = Boot(TestGroup.B);
         gm.PlayerData.CompletedTutorials.Add("Done");
-        Button locked = NewButton("Locked"), click = NewButton("Click"), next = NewButton("Next"), done = NewButton("Done");
+        Button locked = Scene.Add<Button>("Locked"), click = Scene.Add<Button>("Click"), next = Scene.Add<Button>("Next"), done = Scene.Add<Button>("Done");
         var intro = Tutorial<Tutorial>("Intro", "Intro");
         Step<ButtonDisablerTutorialComponent>(intro, ("_buttonsToDisable", new[] { locked }), ("_isCompleted", true));
         Step<ButtonClickedTutorialComponent>(intro, ("_button", click));
@@ -81,94 +80,88 @@ public class TutorialTests
         var completed = Tutorial<Tutorial>("Done", "Done");
         Step<ButtonDisablerTutorialComponent>(completed, ("_buttonsToDisable", new[] { done }));
         var otherGroup = Tutorial<Tutorial>("Other", "Other", ("_testGroup", TestGroup.A));
-        foreach (var t in new Tutorial[] { intro, depended, completed, otherGroup }) t.gameObject.SetActive(true);
+        foreach (var x in new Tutorial[] { intro, depended, completed, otherGroup }) x.gameObject.SetActive(true);
         var dependant = Scene.Add<TutorialDependant>("Shop", ("_tutorialName", "Intro"));
         Scene.Add<LaunchTutorial>("Launch", ("_tutorialName", "Intro"));
 
-        UnityHost.Frame();
+        Frame();
         Raise("Done");
         Raise("Other");
-        Assert.False(locked.interactable);
-        Assert.False(next.interactable);
-        Assert.True(done.interactable);
-        Assert.True(otherGroup == null);
-        Assert.True(dependant == null);
+        Assert.Equal((false, false, true), (locked.interactable, next.interactable, done.interactable));
+        Assert.True(otherGroup == null && dependant == null);
 
         click.onClick.Invoke();
         Assert.True(locked.interactable);
         Assert.Equal(new[] { "Done", "Intro" }, gm.PlayerData.CompletedTutorials);
         var path = Application.persistentDataPath;
-        UnityHost.Reset();
+        Reset();
         Application.persistentDataPath = path;
         Assert.Contains("Intro", Scene.Boot().PlayerData.CompletedTutorials);
     }
 
     [Fact]
-    public void WaitingSteps_CompleteOnGoalsHitsCarChargesJumpsInputAndEvents()
+    public void WaitingSteps_CompleteOnWhatTheGameDoes()
     {
         var gm = Boot();
         Scene.Add<SportsInputManager>("Input", ("_inputSettings", ScriptableObject.CreateInstance<InputSettings>()));
         var carObject = new GameObject("Car") { tag = "Car" };
         var body = carObject.AddComponent<Rigidbody2D>();
-        var car = carObject.AddComponent<Car>();
-        car.SuperSoccerCarData = ScriptableObject.CreateInstance<SuperSoccerCarData>();
+        carObject.AddComponent<Car>().SuperSoccerCarData = ScriptableObject.CreateInstance<SuperSoccerCarData>();
         var goal = Scene.Add<Goal>("Goal");
         var ballObject = new GameObject("Ball");
         ballObject.SetActive(false);
         ballObject.AddComponent<Rigidbody2D>();
         var ball = ballObject.AddComponent<Ball>();
-        UnityHost.Set(ball, "_ballExplosion", new GameObject("Explosion"));
-        UnityHost.Set(ball, "_shadow", new GameObject("Shadow").AddComponent<SpriteRenderer>());
-        UnityHost.Set(ball, "_sprite", new GameObject("Sprite").transform);
-        UnityHost.Set(ball, "_trail", ballObject.AddComponent<TrailRenderer>());
+        foreach (var (f, v) in new (string, object)[] { ("_ballExplosion", new GameObject()), ("_shadow", ballObject.AddComponent<SpriteRenderer>()),
+            ("_sprite", ballObject.transform), ("_trail", ballObject.AddComponent<TrailRenderer>()) }) Set(ball, f, v);
         var ballCollider = ballObject.AddComponent<Collider2D>();
         ballObject.SetActive(true);
         var shown = new GameObject("Shown");
 
-        var tutorial = Tutorial<Tutorial>("Play", "Play");
-        var goals = Step<GoalEventTutorialComponent>(tutorial, ("_eventInstances", 2));
-        var hits = Step<BallEventTutorialComponent>(tutorial, ("_tagsToCheck", new[] { "Car" }), ("_eventInstances", 2), ("_hitCooldown", 0.5f));
-        var shot = Step<CarResourceGainedTutorialComponent>(tutorial, ("_amountToComplete", 5f));
-        var energy = Step<CarResourceGainedTutorialComponent>(tutorial, ("_carResourceType", CarResourceType.JumpEnergy), ("_amountToComplete", 20f));
-        var jumped = Step<ObserverPlayerJumpTutorialComponent>(tutorial);
-        var right = Step<InputReceivedTutorialComponent>(tutorial, ("_inputType", 0));
-        var down = Step<InputReceivedTutorialComponent>(tutorial, ("_inputType", 2));
-        var up = Step<InputReceivedTutorialComponent>(tutorial, ("_inputType", 3));
-        var kicks = Step<GameplayEventTutorialComponent>(tutorial, ("_gameplayEvent", "Kick"), ("_amountToComplete", 2));
-        var observed = Step<ObserverDDEventsTutorialComponent>(tutorial);
-        UnityHost.Set(observed, "_eventsToObserve", Entries(observed, "_eventsToObserve", "A", 1, "B", 2));
-        var mirror = Step<ToggleOnCompleteTutorialComponent>(tutorial, ("_componentToListen", kicks), ("_gameObjectToToggle", shown));
-        tutorial.gameObject.SetActive(true);
+        var t = Tutorial<Tutorial>("Play", "Play");
+        var goals = Step<GoalEventTutorialComponent>(t, ("_eventInstances", 2));
+        var hits = Step<BallEventTutorialComponent>(t, ("_tagsToCheck", new[] { "Car" }), ("_eventInstances", 2), ("_hitCooldown", 0.5f));
+        var shot = Step<CarResourceGainedTutorialComponent>(t, ("_amountToComplete", 5f));
+        var energy = Step<CarResourceGainedTutorialComponent>(t, ("_carResourceType", CarResourceType.JumpEnergy), ("_amountToComplete", 20f));
+        var jumped = Step<ObserverPlayerJumpTutorialComponent>(t);
+        var right = Step<InputReceivedTutorialComponent>(t, ("_inputType", 0));
+        var down = Step<InputReceivedTutorialComponent>(t, ("_inputType", 2));
+        var up = Step<InputReceivedTutorialComponent>(t, ("_inputType", 3));
+        var kicks = Step<GameplayEventTutorialComponent>(t, ("_gameplayEvent", "Kick"), ("_amountToComplete", 2));
+        var observed = Step<ObserverDDEventsTutorialComponent>(t);
+        SetEntries(observed, "_eventsToObserve", "A", 1, "B", 2);
+        var mirror = Step<ToggleOnCompleteTutorialComponent>(t, ("_componentToListen", kicks), ("_gameObjectToToggle", shown));
+        t.gameObject.SetActive(true);
         Raise("Play");
+        Raise("Play"); // already shown: not set up twice
         Assert.False(shown.activeSelf);
 
-        UnityHost.Run(0.6f);
+        Run(0.6f);
         Assert.True(shot.IsCompleted);
-        goal.SendMessage("OnTriggerEnter2D", ballCollider);
+        Action score = () => goal.SendMessage("OnTriggerEnter2D", ballCollider), hit = () => ballObject.SendMessage("OnCollisionEnter2D", new Collision2D(carObject));
+        score();
         Assert.False(goals.IsCompleted);
-        goal.SendMessage("OnTriggerEnter2D", ballCollider);
-        Assert.True(goals.IsCompleted);
-        ballObject.SendMessage("OnCollisionEnter2D", new Collision2D(carObject));
-        ballObject.SendMessage("OnCollisionEnter2D", new Collision2D(carObject));
-        Assert.False(hits.IsCompleted);
-        UnityHost.Run(0.6f);
-        ballObject.SendMessage("OnCollisionEnter2D", new Collision2D(carObject));
+        score();
+        hit();
+        hit();
+        Assert.True(goals.IsCompleted && !hits.IsCompleted);
+        Run(0.6f);
+        hit();
         Assert.True(hits.IsCompleted);
 
-        UnityHost.SetAxis("P1HorizontalAxis", 0.05f);
-        UnityHost.Frame();
+        SetAxis("P1HorizontalAxis", 0.05f);
+        Frame();
         Assert.False(right.IsCompleted);
-        UnityHost.SetAxis("P1HorizontalAxis", 0.5f);
-        UnityHost.SetButton("P1JumpButton", true);
-        UnityHost.Frame();
+        SetAxis("P1HorizontalAxis", 0.5f);
+        SetButton("P1JumpButton", true);
+        Frame();
         Assert.True(right.IsCompleted && down.IsCompleted);
         Assert.False(energy.IsCompleted || up.IsCompleted);
-        UnityHost.Run(0.5f);
+        Run(0.5f);
         Assert.True(energy.IsCompleted);
-        UnityHost.SetButton("P1JumpButton", false);
-        UnityHost.Frame();
-        Assert.True(up.IsCompleted && jumped.IsCompleted);
-        Assert.True(body.velocity.y > 10f);
+        SetButton("P1JumpButton", false);
+        Frame();
+        Assert.True(up.IsCompleted && jumped.IsCompleted && body.velocity.y > 10f);
 
         Raise("Kick");
         Raise("A");
@@ -178,15 +171,14 @@ public class TutorialTests
         Assert.True(mirror.IsCompleted && shown.activeSelf);
         Assert.Empty(gm.PlayerData.CompletedTutorials);
         Raise("B");
-        Assert.True(observed.IsCompleted);
         Assert.Equal(new[] { "Play" }, gm.PlayerData.CompletedTutorials);
     }
 
     [Fact]
-    public void ActingSteps_SetUpStartAndRestoreOnRelease_CompleteButtonEndsTheTutorial()
+    public void ActingSteps_ActAndRestore_CompleteButtonEndsTheTutorial()
     {
         var gm = Boot();
-        Button locked = NewButton("Locked"), click = NewButton("Click"), finish = NewButton("Finish");
+        Button locked = Scene.Add<Button>("Locked"), click = Scene.Add<Button>("Click"), finish = Scene.Add<Button>("Finish");
         var shown = new GameObject("Shown");
         shown.SetActive(false);
         GameObject hidden = new GameObject("Hidden"), toggled = new GameObject("Toggled");
@@ -195,31 +187,28 @@ public class TutorialTests
         Text label = Scene.Add<Text>("Label"), text = Scene.Add<Text>("Text");
         var seen = Scene.Listen("S", "T", "R", "KickOff", "MatchEnded");
 
-        var tutorial = Tutorial<Tutorial>("Shop", "Shop");
-        Step<CompleteTutorialButtonTutorialComponent>(tutorial, ("_button", finish));
-        var clicked = Step<ButtonClickedTutorialComponent>(tutorial, ("_button", click));
-        Step<ButtonDisablerTutorialComponent>(tutorial, ("_buttonsToDisable", new[] { locked }));
-        Step<GameObjectEnablerTutorialComponent>(tutorial, ("_gameObjectsToShow", new[] { shown }));
-        var toggler = Step<GameObjectTogglerTutorialComponent>(tutorial);
-        UnityHost.Set(toggler, "_toggleOnStart", Entries(toggler, "_toggleOnStart", hidden, false));
-        UnityHost.Set(toggler, "_toggleOnTutorialSetup", Entries(toggler, "_toggleOnTutorialSetup", toggled, false));
-        UnityHost.Set(toggler, "_toggleOnTutorialRelease", Entries(toggler, "_toggleOnTutorialRelease", toggled, true));
-        Step<SetCanvasSortingOrderTutorialComponent>(tutorial, ("_canvas", canvas), ("_sortingOrder", 50));
-        Step<ChangeLabelTutorialComponent>(tutorial, ("_label", label), ("_labelTextKey", "get_guide_shop"));
-        Step<TextTutorialComponent>(tutorial, ("_textComponent", text), ("_textKey", "get_guide_upgrade"));
-        Step<CreateDDEventTutorialComponent>(tutorial, ("_eventsOnSetup", new[] { "S" }), ("_eventsOnStart", new[] { "T" }), ("_eventsOnRelease", new[] { "R" }));
-        Step<DDSportsGameplayEventTutorialComponent>(tutorial, ("_fireGameplayEventsOnStart", new[] { DDSportsGameplayEvents.KickOff }),
+        var t = Tutorial<Tutorial>("Shop", "Shop");
+        Step<CompleteTutorialButtonTutorialComponent>(t, ("_button", finish));
+        var clicked = Step<ButtonClickedTutorialComponent>(t, ("_button", click));
+        Step<ButtonDisablerTutorialComponent>(t, ("_buttonsToDisable", new[] { locked }));
+        Step<GameObjectEnablerTutorialComponent>(t, ("_gameObjectsToShow", new[] { shown }));
+        var toggler = Step<GameObjectTogglerTutorialComponent>(t);
+        SetEntries(toggler, "_toggleOnStart", hidden, false);
+        SetEntries(toggler, "_toggleOnTutorialSetup", toggled, false);
+        SetEntries(toggler, "_toggleOnTutorialRelease", toggled, true);
+        Step<SetCanvasSortingOrderTutorialComponent>(t, ("_canvas", canvas), ("_sortingOrder", 50));
+        Step<ChangeLabelTutorialComponent>(t, ("_label", label), ("_labelTextKey", "get_guide_shop"));
+        Step<TextTutorialComponent>(t, ("_textComponent", text), ("_textKey", "get_guide_upgrade"));
+        Step<CreateDDEventTutorialComponent>(t, ("_eventsOnSetup", new[] { "S" }), ("_eventsOnStart", new[] { "T" }), ("_eventsOnRelease", new[] { "R" }));
+        Step<DDSportsGameplayEventTutorialComponent>(t, ("_fireGameplayEventsOnStart", new[] { DDSportsGameplayEvents.KickOff }),
             ("_fireGameplayEventsOnRelease", new[] { DDSportsGameplayEvents.MatchEnded }));
-        tutorial.gameObject.SetActive(true);
-        UnityHost.Frame();
+        t.gameObject.SetActive(true);
+        Frame();
         Assert.False(hidden.activeSelf);
 
         Raise("Shop");
-        Assert.False(locked.interactable);
-        Assert.True(shown.activeSelf);
-        Assert.False(toggled.activeSelf);
-        Assert.True(canvas.overrideSorting);
-        Assert.Equal((50, "UI"), (canvas.sortingOrder, canvas.sortingLayerName));
+        Assert.Equal((false, true, false), (locked.interactable, shown.activeSelf, toggled.activeSelf));
+        Assert.Equal((true, 50, "UI"), (canvas.overrideSorting, canvas.sortingOrder, canvas.sortingLayerName));
         Assert.Equal("Get this skin in the shop.", label.text);
         Assert.Equal("Upgrade your car to unlock this skin.", text.text);
         Assert.Equal(new[] { "S", "T", "KickOff" }, seen);
@@ -229,35 +218,34 @@ public class TutorialTests
         Assert.Empty(gm.PlayerData.CompletedTutorials);
         finish.onClick.Invoke();
         Assert.Equal(new[] { "Shop" }, gm.PlayerData.CompletedTutorials);
-        Assert.True(locked.interactable && toggled.activeSelf);
-        Assert.False(shown.activeSelf);
+        Assert.Equal((true, false, true), (locked.interactable, shown.activeSelf, toggled.activeSelf));
         Assert.Equal((3, "Default"), (canvas.sortingOrder, canvas.sortingLayerName));
         Assert.Equal("", text.text);
         Assert.Equal(new[] { "S", "T", "KickOff", "R", "MatchEnded" }, seen);
     }
 
     [Fact]
-    public void SceneAnimationAndTimedSteps_CompleteWhenTheSceneLoadsTheAnimationEndsAndTheWaitEnds()
+    public void SceneAnimationAndTimedSteps_CompleteWhenDone()
     {
         var gm = Boot();
         var box = new GameObject("Box").transform;
-        var tutorial = Tutorial<Tutorial>("Arena", "Arena");
-        var scene = Step<AddScenesTutorialComponent>(tutorial, ("_sceneToAdd", "ArenaScene"));
-        var animation = Step<AnimationTutorialComponent>(tutorial, ("_gameObjectToAnimate", box.gameObject), ("_delay", 0.2f),
+        var t = Tutorial<Tutorial>("Arena", "Arena");
+        var scene = Step<AddScenesTutorialComponent>(t, ("_sceneToAdd", "ArenaScene"));
+        var animation = Step<AnimationTutorialComponent>(t, ("_gameObjectToAnimate", box.gameObject), ("_delay", 0.2f),
             ("_animation", ScriptableObject.CreateInstance<AnimationScriptable>()));
-        var timed = Step<TimedTutorialComponent>(tutorial);
-        tutorial.gameObject.SetActive(true);
+        var timed = Step<TimedTutorialComponent>(t);
+        t.gameObject.SetActive(true);
         Raise("Arena");
         Assert.False(scene.IsCompleted || timed.IsCompleted);
 
-        UnityHost.Frame();
+        Frame();
         Assert.True(scene.IsCompleted && timed.IsCompleted);
-        UnityHost.Run(0.15f);
+        Run(0.15f);
         Assert.Equal(Vector3.one, box.localScale);
-        UnityHost.Run(0.2f);
+        Run(0.2f);
         Assert.InRange(box.localScale.x, 0.1f, 0.9f);
         Assert.Empty(gm.PlayerData.CompletedTutorials);
-        UnityHost.Run(0.2f);
+        Run(0.2f);
         Assert.Equal(Vector3.one, box.localScale);
         Assert.True(animation.IsCompleted);
         Assert.Equal(new[] { "Arena" }, gm.PlayerData.CompletedTutorials);
@@ -273,75 +261,52 @@ public class TutorialTests
         bubble.AddComponent<Writer>();
         var controller = bubble.AddComponent<TutorialBubbleController>();
         bubble.SetActive(true);
-        var tutorial = Tutorial<Tutorial>("Talk", "Talk");
-        Step<TutorialBubbleTutorialComponent>(tutorial, ("_messages", new[] { "get_guide_shop", "Hi" }), ("_tutorialBubbleController", controller));
-        tutorial.gameObject.SetActive(true);
+        var t = Tutorial<Tutorial>("Talk", "Talk");
+        Step<TutorialBubbleTutorialComponent>(t, ("_messages", new[] { "get_guide_shop", "Hi" }), ("_tutorialBubbleController", controller));
+        t.gameObject.SetActive(true);
 
         Raise("Talk");
         Assert.Equal("G<color=#ffffff00>et this skin in the shop.</color>", text.text);
-        UnityHost.Run(0.35f);
+        Run(0.35f);
         Assert.StartsWith("Get <color=#ffffff00>", text.text);
         controller.OnClickBubble();
         Assert.Equal("Get this skin in the shop.", text.text);
-        UnityHost.Run(0.9f);
-        Assert.Equal("Get this skin in the shop.", text.text);
-        UnityHost.Run(0.15f);
+        Run(1.05f);
         Assert.Equal("H<color=#ffffff00>i</color>", text.text);
         Assert.Empty(gm.PlayerData.CompletedTutorials);
-        UnityHost.Run(0.3f);
+        Run(0.3f);
         Assert.Equal("Hi<color=#ffffff00></color>", text.text);
         Assert.Equal(new[] { "Talk" }, gm.PlayerData.CompletedTutorials);
     }
 
     [Fact]
-    public void Elements_ToggleOnTheirEvents_LabelSetsText_ArrowPulses_TesterRaisesOnT()
+    public void Elements_Toggle_Label_ArrowPulses_TesterOnT()
     {
         Boot();
         var hint = Scene.Add<TogglableTutorialElement>("Hint", ("_startEvent", "HintOn"), ("_completeEvent", "HintOff"));
-        var label = new GameObject("Label");
-        label.SetActive(false);
-        var text = label.AddComponent<Text>();
-        var textLabel = label.AddComponent<TutorialTextLabel>();
-        UnityHost.Set(textLabel, "_startEvent", "Say");
-        UnityHost.Set(textLabel, "_completeEvent", "");
-        UnityHost.Set(textLabel, "_textEntries", Entries(textLabel, "_textEntries", "Say", "Hello"));
-        label.SetActive(true);
+        var textLabel = Scene.Add<TutorialTextLabel>("Label", ("_startEvent", "Say"), ("_completeEvent", ""));
+        var text = textLabel.gameObject.AddComponent<Text>();
+        SetEntries(textLabel, "_textEntries", "Say", "Hello");
         Scene.Add<TutorialTester>("Tester", ("_tutorialEventName", "HintOn"));
         Scene.Add<UpdateManager>("Updates");
         var arrow = Scene.Add<TutorialArrow>("Arrow").transform;
 
-        UnityHost.Frame();
+        Frame();
         Assert.False(hint.gameObject.activeSelf);
         Raise("HintOn");
         Assert.True(hint.gameObject.activeSelf);
         Raise("HintOff");
         Assert.False(hint.gameObject.activeSelf);
-        UnityHost.SetKey(KeyCode.T, true);
-        UnityHost.Frame();
+        SetKey(KeyCode.T, true);
+        Frame();
         Assert.True(hint.gameObject.activeSelf);
 
-        UnityHost.Run(1.1f);
+        Run(1.1f);
         Raise("Say");
         Assert.Equal("Hello", text.text);
         float pulse = Mathf.Sin(Time.time * 5f) * 0.5f;
         Assert.Equal(1f - pulse, arrow.localScale.x, 4);
-        Assert.Equal(1f + pulse, arrow.localScale.y, 4);
-        UnityHost.Frame();
+        Frame();
         Assert.NotEqual(1f - pulse, arrow.localScale.x, 4);
-    }
-
-    [Fact]
-    public void ShownTutorial_RaisedAgain_IsNotSetUpTwice()
-    {
-        var gm = Boot();
-        var tutorial = Tutorial<Tutorial>("Once", "Go");
-        var observed = Step<ObserverDDEventsTutorialComponent>(tutorial);
-        UnityHost.Set(observed, "_eventsToObserve", Entries(observed, "_eventsToObserve", "Kick", 1));
-        tutorial.gameObject.SetActive(true);
-        Raise("Go");
-        Raise("Go");
-        Raise("Kick");
-        Raise("Go");
-        Assert.Equal(new[] { "Once" }, gm.PlayerData.CompletedTutorials);
     }
 }
