@@ -14,7 +14,7 @@ public class TimedTutorialComponent : TutorialComponent
     #region ROUTINES
     private IEnumerator WaitRoutine()
     {
-        // Yields one frame only and is never started in this class.
+        // Waits one frame, then completes the step.
         yield return null;
         IsCompleted = true;
     }

@@ -10,8 +10,8 @@ public class TogglableTutorialElement : TutorialElement
     /* ############################################################ */
     protected override IEnumerator Start()
     {
-        // Calling base.Start() without iterating it runs only up to the first yield, so the base's
-        // delayed subscription never runs from here.
+        // Subscribes at once: hiding the object below would stop the base's delayed subscription
+        // routine.
         SubscribeToTutorialEvents(true);
         // The element starts hidden or shown according to _activeOnDefault.
         gameObject.SetActive(_activeOnDefault);

@@ -14,7 +14,7 @@ public class TutorialTextLabel : TutorialElement
     #region BEHAVIORS
     protected override IEnumerator Start()
     {
-        // The base coroutine is not iterated, so only its part before the first yield runs.
+        // The base coroutine runs as its own routine and subscribes after its delay.
         StartCoroutine(base.Start());
 
         CreateTutorialTextDict();
