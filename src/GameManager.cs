@@ -24,6 +24,19 @@ public class GameManager : SingletonBase<GameManager>
 
     public MatchSettings matchSettings = new MatchSettings();
 
+    /// <summary>
+    /// The player's A/B test group; None matches every group.
+    /// </summary>
+    public TestGroup TestGroup;
+
+    /// <summary>
+    /// Debug builds: rewarded ads grant their reward at once, with no ad shown.
+    /// </summary>
+    public bool skipAds;
+
+    [SerializeField]
+    private int _rewardMultiplier = 1;
+
     private string SavePath
     {
         get { return Path.Combine(Application.persistentDataPath, SaveFileName); }
@@ -71,7 +84,10 @@ public class GameManager : SingletonBase<GameManager>
             yield return StartCoroutine(SingletonBase<PribevikRemoteSettingsManager>.Instance.Init());
         }
 
-        // AdsHelper goes here.
+        if (SingletonBase<AdsHelper>.Instance != null)
+        {
+            yield return StartCoroutine(SingletonBase<AdsHelper>.Instance.Initialize());
+        }
     }
 
     private void LoadGame()
@@ -111,5 +127,21 @@ public class GameManager : SingletonBase<GameManager>
     public System.DateTime GetServerOrDeviceTime()
     {
         return System.DateTime.Now;
+    }
+
+    /// <summary>
+    /// What ad coin rewards are multiplied by.
+    /// </summary>
+    public int GetRewardMultiplier()
+    {
+        return _rewardMultiplier;
+    }
+
+    /// <summary>
+    /// Reports coins the player earned, and where from.
+    /// </summary>
+    public void GotIncomeFromSource(int amount, string source)
+    {
+        AnalyticsController.Event("Income", new[] { source }, new Dictionary<string, string> { { "Amount", amount.ToString() } });
     }
 }
