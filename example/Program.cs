@@ -22,6 +22,8 @@ static class Program
         boot.AddComponent<SceneController>();
         boot.AddComponent<ContentObserver>();
         boot.AddComponent<ResourceManager>();
+        boot.AddComponent<UnityAdNetwork>();
+        boot.AddComponent<AdsHelper>();
         boot.SetActive(true);
 
         // The dialog canvas: the fade screen, the close-all button and a prefab per dialog.
@@ -52,6 +54,11 @@ static class Program
         UnityHost.Run(1f);
         var shown = canvas.GetComponentInChildren<MaximumTicketsPurchasedDialog>();
         Console.WriteLine("Dialog shown: " + shown.name + ", label " + UnityHost.Get<Text>(shown, "_amountLabel").text);
+
+        // The player watches a rewarded ad to the end.
+        AdsHelper.Instance.ShowRewardedAd("coins", Utils.AdRewardType.Coins, "MatchEnd", 50);
+        UnityHost.Run(0.1f);
+        Console.WriteLine("Coins after the rewarded ad: " + gm.PlayerData.coins);
 
         var rank = TournamentRankManager.Instance;
         Console.WriteLine();

@@ -65,7 +65,7 @@ public class AdsHelper : SingletonBase<AdsHelper>
 
     public bool IsAdReady()
     {
-        return false;
+        return UnityAdNetwork.instance.IsAdReady();
     }
 
     public void ShowRewardedAd(string rewardString, Utils.AdRewardType adRewardType, string from, int coinAmount = 0, adDelegate adDel = null, adDelegate adSkippedDel = null, 

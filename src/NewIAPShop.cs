@@ -343,7 +343,7 @@ public class NewIAPShop : MonoBehaviour
 	//this is called out by the manager when available
 	public void ShowSlots()
 	{
-		var slots = GetComponentsInChildren<IAPSlot>();
+		var slots = GetComponentsInChildren<IAPSlot>(true);
 		if (_initialized)
 		{
 			for (int i = 0; i < slots.Length; i++)

@@ -14,4 +14,6 @@ public class PlayerData
     public bool pushNotificationPermissionAsked;
     public DateTime pushNotificationTurnedDown;
     public DateTime energyFullTime;
+    public int coins;
+    public int tickets;
 }
