@@ -60,6 +60,14 @@ public class GameManager : SingletonBase<GameManager>
     /// </summary>
     public List<Utils.Menus> initialMenuOrder = new List<Utils.Menus>();
 
+    /// <summary>
+    /// Debug builds: rewarded ads grant their reward at once, with no ad shown.
+    /// </summary>
+    public bool skipAds;
+
+    [SerializeField]
+    private int _rewardMultiplier = 1;
+
     private string SavePath
     {
         get { return Path.Combine(Application.persistentDataPath, SaveFileName); }
@@ -109,7 +117,10 @@ public class GameManager : SingletonBase<GameManager>
             yield return StartCoroutine(SingletonBase<PribevikRemoteSettingsManager>.Instance.Init());
         }
 
-        // AdsHelper goes here.
+        if (SingletonBase<AdsHelper>.Instance != null)
+        {
+            yield return StartCoroutine(SingletonBase<AdsHelper>.Instance.Initialize());
+        }
     }
 
     private void LoadGame()
@@ -176,5 +187,21 @@ public class GameManager : SingletonBase<GameManager>
             yield return null;
         }
         Time.timeScale = 1f;
+    }
+
+    /// <summary>
+    /// What ad coin rewards are multiplied by.
+    /// </summary>
+    public int GetRewardMultiplier()
+    {
+        return _rewardMultiplier;
+    }
+
+    /// <summary>
+    /// Reports coins the player earned, and where from.
+    /// </summary>
+    public void GotIncomeFromSource(int amount, string source)
+    {
+        AnalyticsController.Event("Income", new[] { source }, new Dictionary<string, string> { { "Amount", amount.ToString() } });
     }
 }
