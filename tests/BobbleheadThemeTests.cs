@@ -5,6 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Utils;
 using Xunit;
+using static Scene;
 using TD = ThemeDataScriptableObject;
 
 // Bobblehead promotions and themes.
@@ -88,13 +89,6 @@ public class BobbleheadThemeTests
 
         image.gameObject.SetActive(true);
         Assert.Same(spring, image.sprite);
-    }
-
-    static GameObject Child(Component parent, string name, params Type[] components)
-    {
-        var go = new GameObject(name, components);
-        go.transform.SetParent(parent.transform, false);
-        return go;
     }
 
     // The main menu canvas: menus, sidebar, MainMenu, the onboarding layer and the bobblehead with its bubble.

@@ -29,6 +29,16 @@ static class Scene
         return gm;
     }
 
+    // A child object under the parent, with these components.
+    public static GameObject Child(GameObject parent, string name, params System.Type[] components)
+    {
+        var go = new GameObject(name, components);
+        go.transform.SetParent(parent.transform, false);
+        return go;
+    }
+
+    public static GameObject Child(Component parent, string name, params System.Type[] components) => Child(parent.gameObject, name, components);
+
     // Records the names (and payloads) of the events raised under these names.
     public static System.Collections.Generic.List<string> Listen(params string[] names)
     {

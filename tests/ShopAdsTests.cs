@@ -7,6 +7,7 @@ using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
+using static Scene;
 
 // The shop and ads group: rewarded ads, the in-app shop and its slots.
 public class ShopAdsTests
@@ -120,13 +121,6 @@ public class ShopAdsTests
         UnityHost.Set(a, "_fromScale", Vector3.one * from);
         UnityHost.Set(a, "_toScale", Vector3.one * to);
         return a;
-    }
-
-    static GameObject Child(GameObject parent, string name)
-    {
-        var go = new GameObject(name);
-        go.transform.SetParent(parent.transform, false);
-        return go;
     }
 
     // A slot prefab: a buy button, a price label and a closed detail view holding a particle element.
