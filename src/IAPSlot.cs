@@ -56,11 +56,6 @@ public class IAPSlot : MonoBehaviour
 
     public IEnumerator GetCloseSlotRoutine()
     {
-        return CloseSlotRoutine();
-    }
-
-    IEnumerator CloseSlotRoutine()
-    {
         yield return StartCoroutine(_closeAnimation.AnimationRoutine(_details.transform));
         for (int i = 0; i < _shopElements.Length; i++)
         {

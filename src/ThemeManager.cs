@@ -29,25 +29,25 @@ public class ThemeManager : SingletonBase<ThemeManager>
     /// </summary>
     public Sprite GetSprite(ThemeDataScriptableObject.ThemedSprites type)
     {
-        ThemedSprite entry = Entries(_loadedTheme == null ? null : _loadedTheme.AllThemedSprites).Find(e => e.SpriteType == type);
+        ThemedSprite entry = Entries(theme => theme.AllThemedSprites).Find(e => e.SpriteType == type);
         return entry == null ? null : entry.Sprite;
     }
 
     public Sprite GetLevelGraphic(ThemeDataScriptableObject.ThemedLevelGraphics type)
     {
-        ThemedLevelGraphic entry = Entries(_loadedTheme == null ? null : _loadedTheme.AllLevelGraphics).Find(e => e.LevelGraphicType == type);
+        ThemedLevelGraphic entry = Entries(theme => theme.AllLevelGraphics).Find(e => e.LevelGraphicType == type);
         return entry == null ? null : entry.LevelGraphic;
     }
 
     public GameObject GetThemedGameObject(ThemeDataScriptableObject.ThemedObjects type)
     {
-        ThemedGameObject entry = Entries(_loadedTheme == null ? null : _loadedTheme.AllThemedObjects).Find(e => e.ThemedObjectType == type);
+        ThemedGameObject entry = Entries(theme => theme.AllThemedObjects).Find(e => e.ThemedObjectType == type);
         return entry == null ? null : entry.gameObject;
     }
 
     // No theme, or an unfilled list, has no entries.
-    private static List<T> Entries<T>(List<T> list)
+    private List<T> Entries<T>(System.Func<ThemeDataScriptableObject, List<T>> list)
     {
-        return list ?? new List<T>();
+        return (_loadedTheme == null ? null : list(_loadedTheme)) ?? new List<T>();
     }
 }
