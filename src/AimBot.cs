@@ -217,6 +217,8 @@ public partial class AimBot : MonoBehaviour
                 footballBody.AddForce(
                     new Vector2(moveDirection.x, moveDirection.y) * (_baseForce + target),
                     ForceMode2D.Impulse);               
+                // The kick spends the shoot charge.
+                _cb._shootCharge = 0f;
             }
             // Force to control the football while we are dribbling
             else

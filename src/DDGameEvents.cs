@@ -3,8 +3,4 @@
 /// </summary>
 public enum DDGameEvents
 {
-    GameStarted,
-    GamePaused,
-    GameResumed,
-    GameOver
 }

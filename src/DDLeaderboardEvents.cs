@@ -3,6 +3,4 @@
 /// </summary>
 public enum DDLeaderboardEvents
 {
-    LeaderboardLoaded,
-    ScoreSubmitted
 }

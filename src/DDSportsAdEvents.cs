@@ -3,7 +3,4 @@
 /// </summary>
 public enum DDSportsAdEvents
 {
-    VideoAdStarted,
-    VideoAdFinished,
-    VideoAdSkipped
 }

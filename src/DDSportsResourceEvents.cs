@@ -3,7 +3,4 @@
 /// </summary>
 public enum DDSportsResourceEvents
 {
-    CoinsGained,
-    TicketsGained,
-    UpgradePointsGained
 }

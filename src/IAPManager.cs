@@ -11,6 +11,7 @@ namespace NewIAPSetup
     public class IAPManager : SingletonBase<IAPManager>
     {
         [SerializeField] IAPInfo[] _packages;
+        [SerializeField] NewIAPShop _shop;
 
         Dictionary<string, IAPInfo> _products = new Dictionary<string, IAPInfo>();
         Dictionary<string, float> _offerEnds = new Dictionary<string, float>();
@@ -25,6 +26,14 @@ namespace NewIAPSetup
                 var info = _packages[i];
                 _products[info.SkuEnum == SKUEnum.sku_custom ? info.SKU : info.SkuEnum.ToString()] = info;
             }
+        }
+
+        /// <summary>
+        /// The products are set up in Awake; the shop builds its slots from them.
+        /// </summary>
+        void Start()
+        {
+            _shop.ShowSlots();
         }
 
         void OnEnable()

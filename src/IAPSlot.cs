@@ -54,14 +54,19 @@ public class IAPSlot : MonoBehaviour
         StartCoroutine(GetCloseSlotRoutine());
     }
 
+    /// <summary>
+    /// The details get back the scale they had before the close animation, for the next opening.
+    /// </summary>
     public IEnumerator GetCloseSlotRoutine()
     {
+        Vector3 detailsScale = _details.transform.localScale;
         yield return StartCoroutine(_closeAnimation.AnimationRoutine(_details.transform));
         for (int i = 0; i < _shopElements.Length; i++)
         {
             _shopElements[i].DisableIAPShopElement();
         }
         _details.SetActive(false);
+        _details.transform.localScale = detailsScale;
         _isSlotActive = false;
         var shop = GetComponentInParent<NewIAPShop>();
         if (shop.ActiveSlot == this)

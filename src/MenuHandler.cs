@@ -38,6 +38,17 @@ public class MenuHandler : MonoBehaviour
         initialMenuOrder.Clear();
     }
 
+    /// <summary>
+    /// The device's back key closes the open dialog; with none open it goes back a menu.
+    /// </summary>
+    private void Update()
+    {
+        if (Input.GetKeyDown(KeyCode.Escape) && !SingletonBase<DialogManager>.Instance.CloseDialogWithBackButton())
+        {
+            TransitionToPreviousScreen();
+        }
+    }
+
     public void TransitionToNextScreen(Utils.Menus menu)
     {
         if (_currentMenu != null)

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
 /// The dark layer of the first-time flow: highlighted objects are drawn above it.
@@ -16,11 +17,12 @@ public class OnboardingBlackLayerV2 : Utils.SingletonBase<OnboardingBlackLayerV2
     private List<Canvas> _highlights = new List<Canvas>();
 
     /// <summary>
-    /// A Canvas of its own lifts the object above the layer.
+    /// A Canvas of its own lifts the object above the layer; its GraphicRaycaster lets it take clicks.
     /// </summary>
     public void AddToHighlight(GameObject go)
     {
         Canvas canvas = go.AddComponent<Canvas>();
+        go.AddComponent<GraphicRaycaster>();
         canvas.overrideSorting = true;
         canvas.sortingOrder = _highlightSortingOrder;
         _highlights.Add(canvas);
@@ -31,6 +33,7 @@ public class OnboardingBlackLayerV2 : Utils.SingletonBase<OnboardingBlackLayerV2
     {
         foreach (Canvas canvas in _highlights)
         {
+            Destroy(canvas.GetComponent<GraphicRaycaster>());
             Destroy(canvas);
         }
         _highlights.Clear();

@@ -9,6 +9,7 @@ public class PlayerData
 {
     public List<string> CompletedTutorials = new List<string>();
     public SportsStatistics SportsStatistics = new SportsStatistics();
+    public Serializer.DailyReward DailyReward = new Serializer.DailyReward();
     public bool FirstTimeFlowDone;
     public Dictionary<string, int> notificationIDs = new Dictionary<string, int>();
     public bool pushNotificationPermissionAsked;

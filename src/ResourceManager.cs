@@ -2,16 +2,10 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// The player's energy: it refills one point per _minutesPerEnergy up to _maxEnergy, and the save
-/// keeps the time it is full again.
+/// How long until the player's energy is full (the save keeps that time); adds coins and tickets.
 /// </summary>
 public class ResourceManager : SingletonBase<ResourceManager>
 {
-    #region Unity Inspector Variables
-    [SerializeField] private int _maxEnergy = 5;
-    [SerializeField] private int _minutesPerEnergy = 30;
-    #endregion
-
     #region Properties
     /// <summary>
     /// 0 when the energy is full.
@@ -23,11 +17,6 @@ public class ResourceManager : SingletonBase<ResourceManager>
             var minutes = (SingletonBase<GameManager>.Instance.PlayerData.energyFullTime - SingletonBase<GameManager>.Instance.GetServerOrDeviceTime()).TotalMinutes;
             return Math.Max(0, (int)Math.Ceiling(minutes));
         }
-    }
-
-    public int Energy
-    {
-        get { return _maxEnergy - (MinutesUntilEnergyIsFull + _minutesPerEnergy - 1) / _minutesPerEnergy; }
     }
     #endregion
 

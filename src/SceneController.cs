@@ -12,6 +12,7 @@ public class SceneController : SingletonBase<SceneController>
 
     public void LoadScene(string sceneName)
     {
+        SingletonBase<GameManager>.Instance.activeScene = (Utils.Scenes)System.Enum.Parse(typeof(Utils.Scenes), sceneName);
         SceneManager.LoadScene(sceneName);
     }
 }

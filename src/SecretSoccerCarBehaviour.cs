@@ -2,6 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// A car in the SecretSoccer modes: builds up its shoot and jump charges and holds the kick forces.
+/// A kick (AimBot) spends the shoot charge, the car's jump the jump charge.
 /// </summary>
 public class SecretSoccerCarBehaviour : MonoBehaviour
 {
@@ -57,6 +58,16 @@ public class SecretSoccerCarBehaviour : MonoBehaviour
         _body = GetComponent<Rigidbody2D>();
     }
 
+    private void OnEnable()
+    {
+        Car.OnJump += OnCarJump;
+    }
+
+    private void OnDisable()
+    {
+        Car.OnJump -= OnCarJump;
+    }
+
     /// <summary>
     /// Hands this car to the charge bars of its player; mirrored cars are player 2, as in AimBot.
     /// </summary>
@@ -79,6 +90,14 @@ public class SecretSoccerCarBehaviour : MonoBehaviour
     }
 
     #endregion
+
+    private void OnCarJump(Car car, PlayerType player)
+    {
+        if (car.gameObject == gameObject)
+        {
+            _jumpCharge = 0f;
+        }
+    }
 
     /// <summary>
     /// Pushes the car's body along the direction.

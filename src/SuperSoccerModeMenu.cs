@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The SecretSoccer mode menu; tells its parts each time it is shown.
 /// </summary>
-public class SuperSoccerModeMenu : MonoBehaviour
+public class SuperSoccerModeMenu : Menu<SuperSoccerModeMenu>
 {
     public delegate void GameModeMenuEvent();
 

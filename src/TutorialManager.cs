@@ -50,7 +50,11 @@ public class TutorialManager : SingletonBase<TutorialManager>, IDDEventObserver
             _availableTutorials.Add(tutorial);
         }
 
-        DDEventManager<DDSportsEventManager>.AddObserver(this, tutorial.TriggeringEvent);
+        // An empty name would remove the manager from every event.
+        if (!string.IsNullOrEmpty(tutorial.TriggeringEvent))
+        {
+            DDEventManager<DDSportsEventManager>.AddObserver(this, tutorial.TriggeringEvent);
+        }
     }
 
     private void OnTutorialUnavailable(Tutorial tutorial)

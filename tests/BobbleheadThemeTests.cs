@@ -152,6 +152,7 @@ public class BobbleheadThemeTests
         Assert.True(bobblehead.Bubble.transform.Find("Onboard").gameObject.activeSelf);
         Assert.True(darkLayer.activeSelf);
         Assert.NotNull(bobblehead.Graphics.GetComponent<Canvas>());
+        Assert.NotNull(button.GetComponent<GraphicRaycaster>());
         button.onClick.Invoke();
         UnityHost.Frame();
         Assert.Equal(5, gm.PlayerData.tickets);
@@ -159,6 +160,7 @@ public class BobbleheadThemeTests
         Assert.False(bobblehead.gameObject.activeSelf);
         Assert.False(darkLayer.activeSelf);
         Assert.Null(bobblehead.Graphics.GetComponent<Canvas>());
+        Assert.Null(button.GetComponent<GraphicRaycaster>());
         bobblehead.gameObject.SetActive(true);
 
         button = Next(bobblehead);

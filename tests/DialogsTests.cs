@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
-using Serializer;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -96,6 +95,39 @@ public class DialogsTests
         Assert.False(dm.CloseDialogWithBackButton());
     }
 
+    static void PressBack()
+    {
+        UnityHost.SetKey(KeyCode.Escape, true);
+        UnityHost.Frame();
+        UnityHost.SetKey(KeyCode.Escape, false);
+        UnityHost.Run(1f);
+    }
+
+    [Fact]
+    public void BackKey_ClosesTheOpenDialog_WithNoneOpenGoesBackAMenu()
+    {
+        UnityHost.Reset();
+        var dm = Boot();
+        var canvas = new GameObject("Canvas");
+        canvas.SetActive(false);
+        var menus = canvas.AddComponent<MenuHandler>();
+        foreach (var id in new[] { Utils.Menus.MissionSelection, Utils.Menus.Casino })
+            UnityHost.Set(Scene.Child(canvas, id.ToString()).AddComponent<PrizeMachineMenu>(), "_menuType", id);
+        canvas.SetActive(true);
+        UnityHost.Frame();
+        menus.TransitionToNextScreen(Utils.Menus.Casino);
+        var ok = dm.GetDialog<OkDialog>();
+        ok.Show("x");
+        UnityHost.Run(1f);
+
+        PressBack();
+        Assert.True(ok == null);
+        Assert.True(canvas.transform.Find("Casino").gameObject.activeSelf);
+        PressBack();
+        Assert.True(canvas.transform.Find("MissionSelection").gameObject.activeSelf);
+        Assert.False(canvas.transform.Find("Casino").gameObject.activeSelf);
+    }
+
     [Fact]
     public void DialogQueue_SwitchedOffWhileShowing_CloseFadesOut_NextWaitsUntilSwitchedOn()
     {
@@ -174,9 +206,10 @@ public class DialogsTests
         Assert.Null(Active(dm));
     }
 
+    // The main menu starts: it asks for notifications.
     static NotificationDialog AskDialog(DialogManager dm)
     {
-        NotificationHandler.AskNotifications();
+        Scene.Add<MainMenu>("MainMenu");
         UnityHost.Run(1f);
         return Active(dm) as NotificationDialog;
     }
@@ -249,38 +282,50 @@ public class DialogsTests
         Assert.Equal(new long[] { 10080, 45, 43200 }, LocalNotification.PendingNotifications.Select(n => n.DelayMs / 60000));
     }
 
-    [Fact]
-    public void DailyReward_OneADay_StreakGrowsOnConsecutiveDays_RestartsAfterAGap_NoneOnFirstRun()
+    // A start on the save at the path: the boot scene and the main menu with its hidden daily reward pop-up.
+    static DailyRewardPopup StartGame(string path)
     {
-        UnityHost.Reset();
-        Boot();
-        var reward = new DailyReward();
-        Assert.Null(reward.TryGetDailyRewardPopup(null));
-        GameManager.Instance.SaveGame();
-
-        var path = Application.persistentDataPath;
         UnityHost.Reset();
         Application.persistentDataPath = path;
         Boot();
-        Assert.False(GameManager.Instance.FirstRun);
         var popup = Scene.Add<DailyRewardPopup>("Popup", ("_dayLabel", new GameObject("Day").AddComponent<Text>()),
             ("_nextRewardLabel", new GameObject("Next").AddComponent<Text>()));
-        Assert.Same(popup, reward.TryGetDailyRewardPopup(popup));
-        Assert.Equal(DateTime.Today.AddDays(1), reward.nextRewardTime);
+        popup.gameObject.SetActive(false);
+        Scene.Add<MainMenu>("MainMenu", ("_dailyRewardPopup", popup));
+        UnityHost.Frame();
+        return popup;
+    }
+
+    // Moves the saved reward back by days, as if the game starts that many days later.
+    static void DaysLater(int days)
+    {
+        var reward = GameManager.Instance.PlayerData.DailyReward;
+        reward.previousRewardDate = reward.previousRewardDate.AddDays(-days);
+        reward.nextRewardTime = reward.nextRewardTime.AddDays(-days);
+        GameManager.Instance.SaveGame();
+    }
+
+    [Fact]
+    public void DailyReward_OneADay_StreakKeptInTheSave_GrowsOnConsecutiveDays_RestartsAfterAGap_NoneOnFirstRun()
+    {
+        UnityHost.Reset();
+        var path = Application.persistentDataPath;
+        Assert.False(StartGame(path).gameObject.activeSelf);
+        GameManager.Instance.SaveGame();
+
+        var popup = StartGame(path);
+        Assert.True(popup.gameObject.activeSelf);
+        Assert.Equal(DateTime.Today.AddDays(1), GameManager.Instance.PlayerData.DailyReward.nextRewardTime);
         Assert.Equal("1", Label(popup, "_dayLabel"));
         Assert.Equal(DateTime.Today.AddDays(1).ToString("g"), Label(popup, "_nextRewardLabel"));
-        Assert.Null(reward.TryGetDailyRewardPopup(popup));
+        Assert.False(StartGame(path).gameObject.activeSelf);
 
-        // The next day.
-        reward.previousRewardDate = DateTime.Today.AddDays(-1);
-        reward.nextRewardTime = DateTime.Today;
-        Assert.NotNull(reward.TryGetDailyRewardPopup(popup));
+        DaysLater(1);
+        popup = StartGame(path);
+        Assert.True(popup.gameObject.activeSelf);
         Assert.Equal("2", Label(popup, "_dayLabel"));
 
-        // Two days later.
-        reward.previousRewardDate = DateTime.Today.AddDays(-2);
-        reward.nextRewardTime = DateTime.Today.AddDays(-1);
-        Assert.NotNull(reward.TryGetDailyRewardPopup(popup));
-        Assert.Equal(1, reward.consecutiveDays);
+        DaysLater(2);
+        Assert.Equal("1", Label(StartGame(path), "_dayLabel"));
     }
 }

@@ -112,6 +112,29 @@ public class GameplayTests
         Assert.Equal(-29851.1f, body.velocity.x, 0);
     }
 
+    [Fact]
+    public void Charges_TheKickSpendsTheShootCharge_TheCarsJumpItsJumpCharge()
+    {
+        UnityHost.Reset();
+        Boot();
+        var (car, bot) = MakeCar();
+        var other = MakeCar().car;
+        Scene.Add<SportsInputManager>("Input", ("_inputSettings", ScriptableObject.CreateInstance<InputSettings>()));
+        car.gameObject.AddComponent<Car>().SuperSoccerCarData = ScriptableObject.CreateInstance<SuperSoccerCarData>();
+        var ball = MakeBall(new Vector3(10, 10, 0));
+        UnityHost.Run(1f);
+        Assert.Equal(0.25f, car.ShootCharge, 2);
+
+        Kick(bot, ball);
+        Assert.Equal(0f, car.ShootCharge);
+        UnityHost.SetButton("P1JumpButton", true);
+        UnityHost.Frame();
+        UnityHost.SetButton("P1JumpButton", false);
+        UnityHost.Frame();
+        Assert.Equal(0f, car._jumpCharge);
+        Assert.True(other._jumpCharge > 20f);
+    }
+
     [Theory]
     [InlineData(0.5f, false, 25000f, 6250f)]        // partly charged: forward and up
     [InlineData(0.1f, false, 14849.24f, 14849.24f)] // weak: toward the ball

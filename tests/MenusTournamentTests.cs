@@ -21,7 +21,7 @@ public class MenusTournamentTests
         {
             var go = new GameObject(id.ToString());
             go.transform.SetParent(canvas.transform);
-            UnityHost.Set(go.AddComponent<PrizeMachineMenu>(), "_menuType", id);
+            UnityHost.Set(id == Menus.SuperSoccerMenu ? (Component)go.AddComponent<SuperSoccerModeMenu>() : go.AddComponent<PrizeMachineMenu>(), "_menuType", id);
             menus[id] = go;
         }
         canvas.SetActive(true);
@@ -87,7 +87,9 @@ public class MenusTournamentTests
     {
         UnityHost.Reset();
         var gm = Scene.Boot();
-        gm.gameObject.AddComponent<SceneController>();
+        gm.gameObject.AddComponent<SceneController>().LoadScene("Game");
+        UnityHost.Frame();
+        Assert.Equal(Scenes.Game, gm.activeScene);
         var go = new GameObject("StartTournament");
         var button = go.AddComponent<Button>();
         go.AddComponent<StartTournamentButton>();
@@ -97,15 +99,19 @@ public class MenusTournamentTests
         Assert.Equal(new[] { Menus.GameModesMenu, Menus.SuperSoccerMenu, Menus.SuperSoccer1PTournament }, gm.initialMenuOrder.ToArray());
         UnityHost.Frame();
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
+        Assert.Equal(Scenes.Menu, gm.activeScene);
         Assert.False(go);
         Assert.True(gm);
 
         var menus = MenuScene(Menus.MissionSelection, Menus.MissionSelection, Menus.GameModesMenu, Menus.SuperSoccerMenu, Menus.SuperSoccer1PTournament);
+        int modeMenuShown = 0;
+        menus[Menus.SuperSoccerMenu].GetComponent<SuperSoccerModeMenu>().OnGameModeMenuEvent += () => modeMenuShown++;
         UnityHost.Frame();
         Assert.Equal(Menus.SuperSoccer1PTournament, Shown(menus));
         Assert.Empty(gm.initialMenuOrder);
         ((IMenuScreen)GameObject.Find("Canvas").GetComponent<MenuHandler>().GetMenu(Menus.SuperSoccer1PTournament)).TransitionToPreviousScreen();
         Assert.Equal(Menus.SuperSoccerMenu, Shown(menus));
+        Assert.Equal(2, modeMenuShown);
     }
 
     [Fact]

@@ -167,7 +167,7 @@ public class ShopAdsTests
         new AnchorPoints { _minX = minX, _maxX = maxX, _minY = minY, _maxY = maxY };
 
     // Store: "coins" (consumable) and "champ" (non-consumable, backup coins); "starter" is not on sale (backup coins).
-    // Layout: a large area asking for the starter pack, a small one asking for champ. Built, opened and shown.
+    // Layout: a large area asking for the starter pack, a small one asking for champ. Built by IAPManager, then shown.
     static NewIAPShop Shop(int champMinutes = 0)
     {
         UnityHost.Reset();
@@ -175,15 +175,13 @@ public class ShopAdsTests
         AppStore.AddProduct("coins", 0.99m, "USD");
         AppStore.AddProduct("champ", 4.99m, "USD");
         IAPInfo coinsInfo = Info("coins", false), champInfo = Info("champ", true, champMinutes), starterInfo = Info("starter", true);
-        Scene.Add<NewIAPSetup.IAPManager>("IAP", ("_packages", new[] { coinsInfo, champInfo, starterInfo }));
         var coins = Pack(IAPPackID.CoinChallenger, coinsInfo, null);
         var layout = ScriptableObject.CreateInstance<IapLayoutScriptable>();
         layout.AnchorPoints = new[] { Area(0, 1, 0, 0.6f), Area(0, 0.4f, 0.6f, 1) };
         var shop = Scene.Add<NewIAPShop>("Shop", ("_layout", layout), ("_slotInAnimation", Anim(0, 1)), ("_slotOutAnimation", Anim(1, 0)),
             ("_iapPackInfos", new[] { coins, Pack(IAPPackID.CoinChampion, champInfo, coins), Pack(IAPPackID.StarterPack, starterInfo, coins) }),
             ("_requestedIAPS", new[] { IAPPackID.StarterPack, IAPPackID.CoinChampion }));
-        UnityHost.Run(0.1f);
-        shop.OpenSlots();
+        Scene.Add<NewIAPSetup.IAPManager>("IAP", ("_packages", new[] { coinsInfo, champInfo, starterInfo }), ("_shop", shop));
         UnityHost.Run(0.5f);
         shop.ShowSlots();
         return shop;
@@ -262,6 +260,8 @@ public class ShopAdsTests
         UnityHost.Run(0.5f);
         Assert.False(fx.isPlaying || slot.IsSlotActive);
         Assert.Null(shop.ActiveSlot);
+        slot.OpenIAPSlot();
+        Assert.Equal(Vector3.one, UnityHost.Get<GameObject>(slot, "_details").transform.localScale);
 
         shop.CloseSlots();
         UnityHost.Run(0.5f);

@@ -100,6 +100,20 @@ public class TutorialTests
     }
 
     [Fact]
+    public void TutorialWithoutTrigger_LeavesTheOthersShownOnTheirEvents()
+    {
+        Boot();
+        var button = Scene.Add<Button>("Locked");
+        var drill = Tutorial<Tutorial>("Drill", "DribbleDrill");
+        Step<ButtonDisablerTutorialComponent>(drill, ("_buttonsToDisable", new[] { button }));
+        drill.gameObject.SetActive(true);
+        Tutorial<Tutorial>("NoTrigger", "").gameObject.SetActive(true);
+        Frame();
+        Raise("DribbleDrill");
+        Assert.False(button.interactable);
+    }
+
+    [Fact]
     public void WaitingSteps_CompleteOnWhatTheGameDoes()
     {
         var gm = Boot();

@@ -5,8 +5,5 @@ namespace Serializer
     /// </summary>
     public enum RequirementType
     {
-        Car,
-        Level,
-        StarAmount
     }
 }

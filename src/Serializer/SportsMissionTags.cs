@@ -5,9 +5,5 @@ namespace Serializer
     /// </summary>
     public enum SportsMissionTags
     {
-        Goals,
-        Jumps,
-        PowerShots,
-        Wins
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI components (not here): plain state for texts, images, buttons, scroll views and canvases.
+// Stand-in for Unity's UI components (not here): plain state for texts, images, buttons, scroll views, canvases and raycasters.
 using UnityEngine.Events;
 
 namespace UnityEngine.EventSystems
@@ -68,6 +68,11 @@ namespace UnityEngine.UI
     {
         // 0 = bottom, 1 = top of the content.
         public float verticalNormalizedPosition { get; set; }
+    }
+
+    // Lets a canvas take clicks (plain type, no raycasting).
+    public class GraphicRaycaster : UIBehaviour
+    {
     }
 }
 
