@@ -47,9 +47,10 @@ public class AddScenesTutorialComponent : TutorialComponent
 
 	void OnSceneLoaded(Scene scene, LoadSceneMode mode)
 	{
-		// Any other scene loading first sets completion false and unsubscribes, so this scene's
-		// load is then missed.
-		this.IsCompleted = _sceneToAdd == scene.name;
+		// Other scenes that load first are passed over.
+		if(_sceneToAdd != scene.name)
+			return;
+		this.IsCompleted = true;
 		SubscribeToSceneManagerEvents(false);
 	}
 

@@ -117,7 +117,7 @@ public class AdsHelper : SingletonBase<AdsHelper>
         {
             // The skipped callback takes precedence. adNotAvailable runs only when no skipped
             // callback was given.
-            AnalyticsManager.Instance.LogEventAdAnalytics(AnalyticsManager.AdAnalytics.AdUnavailable, _from);
+            AnalyticsManager.Instance.LogEventAdAnalytics(AnalyticsManager.AdAnalytics.AdUnavailable, from);
             Debug.Log("Ad not available");
 
             if(adSkippedDel != null)

@@ -23,7 +23,8 @@ public class AnalyticsManager : SingletonBase<AnalyticsManager>
     {
         OnClickUnlockSkinUpgrade,
         OnClickUnlockSkinIAP,
-        OnClickUnlockSkinPrizeMachine
+        OnClickUnlockSkinPrizeMachine,
+        OnClickUnlockSkinTournament
     }
 
     public enum SportsCustomEventType

@@ -50,9 +50,8 @@ public class CustomizationMenuActionButton : MonoBehaviour
                 SingletonBase<AnalyticsManager>.Instance.LogEventSkinAnalytics(AnalyticsManager.SkinAnalytics.OnClickUnlockSkinPrizeMachine, CurrentSkinGroup, CurrentSkinId);
                 break;
             case SkinUnlockType.Tournament:
-                // The tournament case logs the prize machine event name.
                 menuHandler.TransitionToNextScreen(Utils.Menus.SuperSoccer1PTournament);
-                SingletonBase<AnalyticsManager>.Instance.LogEventSkinAnalytics(AnalyticsManager.SkinAnalytics.OnClickUnlockSkinPrizeMachine, CurrentSkinGroup, CurrentSkinId);
+                SingletonBase<AnalyticsManager>.Instance.LogEventSkinAnalytics(AnalyticsManager.SkinAnalytics.OnClickUnlockSkinTournament, CurrentSkinGroup, CurrentSkinId);
                 break;
         }
         

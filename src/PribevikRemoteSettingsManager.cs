@@ -12,9 +12,13 @@ public class PribevikRemoteSettingsManager : SingletonBase<PribevikRemoteSetting
 
     void OnEnable()
 	{
-	    // Subscribes on every enable and never unsubscribes, so toggling the object adds duplicate
-	    // handlers.
+	    // Subscribes on every enable; OnDisable unsubscribes.
 	    RemoteSettings.Updated += new RemoteSettings.UpdatedEventHandler(HandleRemoteUpdate);
+	}
+
+	void OnDisable()
+	{
+	    RemoteSettings.Updated -= new RemoteSettings.UpdatedEventHandler(HandleRemoteUpdate);
 	}
 
 	public System.Collections.IEnumerator Init () {

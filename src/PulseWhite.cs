@@ -110,6 +110,12 @@ public class PulseWhite : MonoBehaviour
         parentScale = maxSize;
         transform.parent.localScale = parentScale;
         stopped = false;
+        // A rise toward half alpha that was still running ends, with its doubled rate.
+        if (pulseToHalf)
+        {
+            pulseToHalf = false;
+            decreaseAmount = decreaseAmount / 2;
+        }
         wait = 0;
         t = 0;
     }

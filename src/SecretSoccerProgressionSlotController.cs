@@ -7,6 +7,10 @@ public class SecretSoccerProgressionSlotController : MonoBehaviour {
         RefreshSlots();
     }
 
+    void OnEnable() {
+        SubscribeToGameModeMenuEvents(true);
+    }
+
     void OnDisable() {
         SubscribeToGameModeMenuEvents(false);
     }

@@ -60,9 +60,8 @@ public class SecretSoccerSpecialTechniqueContent : MonoBehaviour {
         Vector2 sizeDelta = scrollContentRectTransform.sizeDelta;
         float scaledItemHeight = _techniqueEntries.Length * _itemHeight;
 
-        // Content height is set to two items regardless of entry count; scaledItemHeight is not
-        // applied.
-        scrollContentRectTransform.sizeDelta = new Vector2(sizeDelta.x, _itemHeight * 2);
+        // Content height is one item height per entry.
+        scrollContentRectTransform.sizeDelta = new Vector2(sizeDelta.x, scaledItemHeight);
 
         for (int i = 0; i < _techniqueEntries.Length; i++) {
             GameObject instantiatedSpecialTechniqueItem = Instantiate(_specialTechniqueItemPrefab, Vector3.zero, Quaternion.identity, transform);

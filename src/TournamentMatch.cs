@@ -106,12 +106,13 @@ public class TournamentMatch
     }
 
     /// <summary>
-    /// Home win gives -1, away win gives 1, and 0 means undecided. When both players are -1 and the
-    /// winner is -1, this reports a home win.
+    /// Home win gives -1, away win gives 1, and 0 means undecided, also while the seats are open.
     /// </summary>
     public int GetWinningSide()
     {
-        if (_winner == _homePlayer)
+        if (_winner == -1)
+            return 0;
+        else if (_winner == _homePlayer)
             return -1;
         else if (_winner == _awayPlayer)
             return 1;

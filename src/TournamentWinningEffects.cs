@@ -27,11 +27,12 @@ public class TournamentWinningEffects : MonoBehaviour
     #region Private Methods
 
     /// <summary>
-    /// Only activates the object, so the effect relies on the system's play-on-awake setting.
+    /// Activates the object and plays the system, which a previous TurnOffWin stopped.
     /// </summary>
     private void TurnOnWin()
     {
         Effects.gameObject.SetActive(true);
+        Effects.Play();
     }
 
     private void TurnOffWin()

@@ -24,8 +24,7 @@ public class TutorialBubbleController : MonoBehaviour
 
     public void WriteText(string textToWrite)
     {
-        // Writer is looked up among children here but on this object in StopWriting, so the two
-        // calls can reach different components.
+        // Writer is looked up among children, here and in StopWriting.
         GetComponentInChildren<Writer>().WriteText(textToWrite, () =>
         {
             OnWritingTextComplete();
@@ -34,13 +33,13 @@ public class TutorialBubbleController : MonoBehaviour
 
     /// <summary>
     /// Skipping fills in the full text and reports completion right away, without waiting for the
-    /// typing routine.
+    /// typing routine; a click while nothing is being written does nothing.
     /// </summary>
     private void StopWriting()
     {
-        if(_allowSkipping)
+        if(_allowSkipping && GetComponentInChildren<Writer>().IsWriting)
         {
-            GetComponent<Writer>().SkipWriting();
+            GetComponentInChildren<Writer>().SkipWriting();
             OnWritingTextComplete();
         }
     }

@@ -55,6 +55,7 @@ public class Writer : MonoBehaviour
         }
 
         GetComponent<Text>().text = _textToWrite;
+        IsWriting = false;
     }
     #endregion
 

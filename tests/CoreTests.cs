@@ -165,6 +165,8 @@ public class CoreTests
         stats.AddKillToNemesis(3);
         Assert.Equal("car_buggy", stats.deadliestNemesis);
         Assert.Equal(1, stats.WhoIsYourNemesis());
+        stats.favoriteCarDict = null;
+        Assert.Equal(-1, stats.WhichCarIsFavorite());
     }
 
     [Fact]

@@ -138,6 +138,10 @@ public class EffectsMotionTests
             go.AddComponent<RandomPopup>().percentage = percentage;
             go.SetActive(true);
             Assert.Equal(shown, go.transform.GetChild(0).gameObject.activeSelf);
+            go.GetComponent<RandomPopup>().percentage = 100;
+            go.SetActive(false);
+            go.SetActive(true);
+            Assert.True(go.transform.GetChild(0).gameObject.activeSelf);
         }
     }
 

@@ -344,6 +344,14 @@ public class GameplayTests
         gm.PlayerData.superSoccerStreak = 5;
         menu.SetActive(true);
         Assert.Equal(new[] { full, full, full }, System.Array.ConvertAll(images, im => im.sprite));
+
+        var slots = controller.GetComponent<SecretSoccerProgressionSlotController>();
+        slots.enabled = false;
+        slots.enabled = true;
+        gm.PlayerData.superSoccerStreak = 1;
+        menu.SetActive(false);
+        menu.SetActive(true);
+        Assert.Equal(new[] { full, empty, empty }, System.Array.ConvertAll(images, im => im.sprite));
     }
 
     [Fact]

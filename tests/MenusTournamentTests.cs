@@ -178,9 +178,9 @@ public class MenusTournamentTests
         UnityHost.Set(item, "_iconImage", Child<Image>(prefab, "Icon"));
 
         var entryType = typeof(SecretSoccerSpecialTechniqueContent).GetNestedType("SpecialTechniqueEntry", BindingFlags.NonPublic);
-        var entries = Array.CreateInstance(entryType, 2);
+        var entries = Array.CreateInstance(entryType, 4);
         var sprite = Resources.Load<Sprite>("technique");
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < 4; i++)
         {
             object e = Activator.CreateInstance(entryType);
             UnityHost.Set(e, "_titleLocalizationKey", i == 0 ? "get_guide_shop" : "no_such_key");
@@ -198,15 +198,15 @@ public class MenusTournamentTests
         UnityHost.Frame();
 
         var items = content.GetComponentsInChildren<SecretSoccerSpecialTechniqueItem>(true);
-        Assert.Equal(2, items.Length);
-        Assert.Equal(440f, rect.sizeDelta.y);
+        Assert.Equal(4, items.Length);
+        Assert.Equal(880f, rect.sizeDelta.y);
         Assert.Equal("Get this skin in the shop.", UnityHost.Get<Text>(items[0], "_titleLabel").text);
         Assert.Equal("no_such_key", UnityHost.Get<Text>(items[1], "_titleLabel").text);
         Assert.Equal("Win this skin in a tournament.", UnityHost.Get<Text>(items[1], "_descriptionLabel").text);
         Assert.Same(sprite, UnityHost.Get<Image>(items[1], "_iconImage").sprite);
         var band = items[1].GetComponent<RectTransform>();
-        Assert.Equal(new Vector2(0, 0), band.anchorMin);
-        Assert.Equal(new Vector2(1, 0.5f), band.anchorMax);
+        Assert.Equal(new Vector2(0, 0.5f), band.anchorMin);
+        Assert.Equal(new Vector2(1, 0.75f), band.anchorMax);
         Assert.Equal(new Vector2(0, 0), band.offsetMin);
         Assert.Equal(band.offsetMin, band.offsetMax);
         Assert.Equal(new Vector2(1, 1), items[0].GetComponent<RectTransform>().anchorMax);
@@ -229,6 +229,7 @@ public class MenusTournamentTests
 
         Assert.Equal(new[] { 1, 0, 1 }, new[] { semi1.GetWinner(), semi1.GetLoser(), semi1.GetWinningSide() });
         Assert.Equal(new[] { 2, 3, -1 }, new[] { semi2.GetWinner(), semi2.GetLoser(), semi2.GetWinningSide() });
+        Assert.Equal(0, final.GetWinningSide());
         final.UpdateMatchPlayers();
         Assert.Equal(new[] { 1, 2 }, final.GetMatchPlayerIDs());
         Assert.Equal(new[] { -1, -1, 0 }, new[] { final.GetWinner(), final.GetLoser(), final.GetWinningSide() });
@@ -253,6 +254,8 @@ public class MenusTournamentTests
         UnityHost.Run(0.2f);
         Assert.False(particles.isPlaying);
         Assert.True(fx.activeSelf);
+        effects.OnWin();
+        Assert.True(particles.isPlaying);
     }
 
     [Fact]

@@ -271,8 +271,10 @@ public class TutorialTests
         var gm = Boot();
         var bubble = new GameObject("Bubble");
         bubble.SetActive(false);
-        var text = bubble.AddComponent<Text>();
-        bubble.AddComponent<Writer>();
+        var label = new GameObject("Label");
+        label.transform.SetParent(bubble.transform);
+        var text = label.AddComponent<Text>();
+        var writer = label.AddComponent<Writer>();
         var controller = bubble.AddComponent<TutorialBubbleController>();
         bubble.SetActive(true);
         var t = Tutorial<Tutorial>("Talk", "Talk");
@@ -285,6 +287,8 @@ public class TutorialTests
         Assert.StartsWith("Get <color=#ffffff00>", text.text);
         controller.OnClickBubble();
         Assert.Equal("Get this skin in the shop.", text.text);
+        Assert.False(writer.IsWriting);
+        controller.OnClickBubble();
         Run(1.05f);
         Assert.Equal("H<color=#ffffff00>i</color>", text.text);
         Assert.Empty(gm.PlayerData.CompletedTutorials);

@@ -251,6 +251,8 @@ namespace Serializer
         {
             int vHighestValue = -1;
             int vCarID = -1;
+            if (favoriteCarDict == null)
+                return vCarID;
             // Ties keep the first car met, because only a strictly higher count replaces it.
             foreach (KeyValuePair<int, int> entry in favoriteCarDict)
             {
